@@ -1,0 +1,9 @@
+namespace AlmeZo.GardeVan
+{
+	public class EncryptModule 
+	{
+		public EncryptModule()
+		{
+		}
+	}	
+}

@@ -1,0 +1,75 @@
+using System;
+using System.Reflection;
+using System.Diagnostics;
+
+namespace AlmeZo.GardeVan
+{
+    /// <summary>
+    /// Summary description for AssemblyMoniker.
+    /// </summary>
+    internal class AssemblyMoniker
+    {
+        private static bool m_isStarted = false;
+
+        /// <summary>
+        /// Handlers are attached before existing assemblies are listed, so an assembly loaded
+        /// during the loop is still logged through the load event.
+        /// </summary>
+        public static void Start ()
+        {
+            AppDomain.CurrentDomain.AssemblyLoad += new AssemblyLoadEventHandler(_AssemblyLoadEventHandler);
+            AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(_AssemblyResolveEventHandler);
+
+            Assembly[] aa = System.AppDomain.CurrentDomain.GetAssemblies();
+            for (int i = 0; i < aa.Length; i++)
+            {
+                Assembly a = aa[i];
+                // Assemblies without a file location, such as dynamic ones, have an empty Location
+                // and are skipped because FileVersionInfo needs a path.
+                if (a.Location.Trim() != String.Empty)
+                {
+                    string ver = FileVersionInfo.GetVersionInfo(a.Location).FileVersion;
+						  FormosaDebug.Instance.DbgImp("Loaded Assembly=" + a.FullName + ", Path=" + a.Location + ", FileVer=" + ver);
+						  EnvironmentCheck.CheckAssemblyVersion(a.FullName, ver);
+                }
+            }
+
+            // Start does not guard against a second call; repeated calls attach the handlers again
+            // and log every assembly twice.
+            m_isStarted = true;
+        }
+
+        public static void Stop ()
+        {
+            AppDomain.CurrentDomain.AssemblyLoad -= new AssemblyLoadEventHandler(_AssemblyLoadEventHandler);
+            AppDomain.CurrentDomain.AssemblyResolve -= new ResolveEventHandler(_AssemblyResolveEventHandler);
+            m_isStarted = false;
+        }
+
+        public static bool IsStarted
+        {
+            get
+            { return m_isStarted; }
+        }
+
+        /// <summary>
+        /// Reads the file version from Location, so it relies on the loaded assembly having an
+        /// on-disk path.
+        /// </summary>
+        private static void _AssemblyLoadEventHandler(object sender, AssemblyLoadEventArgs args)
+        {
+            string ver = FileVersionInfo.GetVersionInfo(args.LoadedAssembly.Location).FileVersion;
+				FormosaDebug.Instance.DbgImp("Loaded Assembly=" + args.LoadedAssembly.FullName + ", Path=" + args.LoadedAssembly.Location + ", FileVer=" + ver);
+				EnvironmentCheck.CheckAssemblyVersion(args.LoadedAssembly.FullName, ver);
+        }
+
+        /// <summary>
+        /// Every resolution failure is answered with this assembly, whatever name was requested.
+        /// </summary>
+        private static Assembly _AssemblyResolveEventHandler(object sender, ResolveEventArgs args)
+        {
+            FormosaDebug.Instance.DbgImp("Resolving Assembly=" + args.Name);
+            return typeof(AssemblyMoniker).Assembly;
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using System;
+
+namespace AlmeZo.GardeVan
+{
+    public class StringUtils
+    {
+        /// <summary>
+        /// Split always gives at least one element, so s[0] is the whole string when no delimiter
+        /// occurs, and an empty string for empty input.
+        /// </summary>
+        public static string GetFirstToken(string str, char[] delimiters)
+        {
+            string[] s = str.Split(delimiters);
+            return s[0];
+        }
+
+        /// <summary>
+        /// Compares part by part from the left and stops at the first difference: "9.3.9400.0"
+        /// against "9.3.9500.10" is outdated because 9400 &lt; 9500.
+        /// </summary>
+        public static bool IsOutDated(string ver, string baseVer)
+        {
+            bool rtn = false;
+
+            // An empty base or empty version is never outdated, so unknown assemblies and missing
+            // version info pass.
+            if (baseVer != string.Empty)
+            {
+                if (ver != string.Empty)
+                {
+                    string[] verToken = ver.Split('.');
+                    string[] baseToken = baseVer.Split('.');
+                    // The loop runs over the base's parts, so a version with fewer parts than the
+                    // base makes verToken[i] throw IndexOutOfRangeException.
+                    for (int i = 0; i < baseToken.Length; i++)
+                    {
+                        // Non-numeric parts make Convert.ToInt32 throw FormatException.
+                        int verPart = Convert.ToInt32(verToken[i]);
+                        int basePart = Convert.ToInt32(baseToken[i]);
+                        if (verPart < basePart)
+                        {
+                            rtn = true;
+                            break;
+                        }
+                        if (verPart > basePart)
+                            break;
+                    }
+                }
+            }
+
+            return rtn;
+        }
+    }
+}

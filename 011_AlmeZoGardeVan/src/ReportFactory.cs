@@ -1,0 +1,34 @@
+using System;
+
+namespace AlmeZo.GardeVan
+{
+	/// <summary>
+	/// Summary description for ReportFactory.
+	/// </summary>
+	public class ReportFactory
+	{
+		/// <summary>
+		/// Create GeneralReporter object by ReportWrapper engine type.
+		/// </summary>
+		/// <param name="repGenType">Type used for decide what kind of ReportWrapper engine will be used.</param>
+		/// <returns>GeneralReporter object</returns>
+		public static GeneralReporter CreateGenerator(ReportGeneratorType repGenType)
+		{
+			// Only the ActiveReports engine is supported; any other enum value throws instead of
+			// returning a reporter without a wrapper.
+			IReportWrapper reportWrapper = null;
+			switch (repGenType)
+			{
+				case ReportGeneratorType.ActiveReports:
+					reportWrapper = new ActiveReportWrapper();
+					break;
+				default:
+					throw new GardeVanException(ErrorCode.UnknownReportWrapperError, 
+                                                  ResReader.GetString(ErrorCode.UnknownReportWrapperError.ToString()));
+			}
+			// Every reporter owns exactly one wrapper, and all of its calls go through it.
+			GeneralReporter reporter = new GeneralReporter(reportWrapper);
+			return reporter;
+		}
+	}
+}
