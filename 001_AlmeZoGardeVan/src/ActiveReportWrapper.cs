@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System;
 using System.IO;
 using System.Data;
@@ -147,7 +148,7 @@ namespace AlmeZo.GardeVan
 			_dbgFunIn(_identation + "SetDataSource(DataSet)");
 			if ( _state != EngineState.Opened )
 			{
-				throw new GardeVanImpException(ErrorCode.InvalidOperation);
+				throw new GardeVanImpException(ErrorCode.InvalidCallingSequence);
 			}
 
 			_VerifyDataSource(dataSet);
@@ -175,7 +176,7 @@ namespace AlmeZo.GardeVan
 
 			if ( _state != EngineState.Opened && _state != EngineState.Rendered )
 			{
-				throw new GardeVanImpException(ErrorCode.InvalidOperation);
+				throw new GardeVanImpException(ErrorCode.InvalidCallingSequence);
 			}
 
 			// ThreadAbortException and GardeVanImpException propagate unchanged; anything else is
@@ -187,16 +188,16 @@ namespace AlmeZo.GardeVan
 					case ExportFormatType.PDF:
 						_ExportToPDF(fileName);
 						break;
-					case ExportFormatType.MicrosoftWord:
+					case ExportFormatType.RTF:
 						_ExportToRTF(fileName);
 						break;
-					case ExportFormatType.HTML:
+					case ExportFormatType.HTM:
 						_ExportToHTM(fileName);
 						break;
-					case ExportFormatType.ReportDocument:
+					case ExportFormatType.RDF:
 						_ExportToRDF(fileName);
 						break;
-					case ExportFormatType.MicrosoftExcel:
+					case ExportFormatType.XLS:
 						_ExportToXLS(fileName);
 						break;
 					case ExportFormatType.TIFF:
@@ -205,12 +206,12 @@ namespace AlmeZo.GardeVan
 					case ExportFormatType.TEXT:
 						_ExportToTEXT(fileName);
 						break;
-					case ExportFormatType.MHTML:
+					case ExportFormatType.MHT:
 						_ExportToMHT(fileName);
 						break;
 					default:
-						string strErrorCode2 = ResReader.GetString(ErrorCode.InvalidExportType.ToString());
-						throw new GardeVanImpException(ErrorCode.InvalidExportType, strErrorCode2);
+						string strErrorCode2 = ResReader.GetString(ErrorCode.InvalidExportOptions.ToString());
+						throw new GardeVanImpException(ErrorCode.InvalidExportOptions, strErrorCode2);
 				}
 			}
 			catch ( ThreadAbortException )
@@ -223,7 +224,7 @@ namespace AlmeZo.GardeVan
 			}
 			catch ( Exception ex )
 			{
-				throw new GardeVanImpException(ErrorCode.ExportFailed, ex);
+				throw new GardeVanImpException(ErrorCode.ExportingFailed, ex);
 			}
 
 			_dbgFunOut(_identation + "ExportToDisk(" + formatType + ", " + fileName + ")");
@@ -256,8 +257,8 @@ namespace AlmeZo.GardeVan
 				}
 			}
 
-			string strErrorCode = ResReader.GetString(ErrorCode.SubReportNotFound.ToString());
-			throw new GardeVanImpException(ErrorCode.SubReportNotFound, strErrorCode);
+			string strErrorCode = ResReader.GetString(ErrorCode.OpenSubreportFailed.ToString());
+			throw new GardeVanImpException(ErrorCode.OpenSubreportFailed, strErrorCode);
 		}
 
 		public ArrayList RequiredParameters
@@ -297,7 +298,7 @@ namespace AlmeZo.GardeVan
 			{
 				if ( _state != EngineState.Opened && _state != EngineState.Rendered )
 				{
-					throw new GardeVanImpException(ErrorCode.InvalidOperation);
+					throw new GardeVanImpException(ErrorCode.InvalidCallingSequence);
 				}
 				return _isSubreport;
 			}
@@ -305,7 +306,7 @@ namespace AlmeZo.GardeVan
 
 		public ReportGeneratorType EngineType
 		{
-			get{ return ReportGeneratorType.ActiveReports6; }
+			get{ return ReportGeneratorType.ActiveReport; }
 		}
 
 		public object ReportDoc
@@ -314,7 +315,7 @@ namespace AlmeZo.GardeVan
 			{
 				if ( _state != EngineState.Opened && _state != EngineState.Rendered )
 				{
-					throw new GardeVanImpException(ErrorCode.InvalidOperation);
+					throw new GardeVanImpException(ErrorCode.InvalidCallingSequence);
 				}
 				return _rpt;
 			}
@@ -333,23 +334,23 @@ namespace AlmeZo.GardeVan
 					switch(state)
 					{
 						case EngineState.Inited:
-							throw new GardeVanImpException(ErrorCode.UnknownState);
+							throw new GardeVanImpException(ErrorCode.InvalidCallingSequence);
 						case EngineState.Opened:
 							_state = state;
 							break;
 						case EngineState.Rendered:
-							throw new GardeVanImpException(ErrorCode.UnknownState);
+							throw new GardeVanImpException(ErrorCode.InvalidCallingSequence);
 						case EngineState.Closed:
-							throw new GardeVanImpException(ErrorCode.UnknownState);
+							throw new GardeVanImpException(ErrorCode.InvalidCallingSequence);
 					}
 					break;
 				case EngineState.Opened:
 					switch(state)
 					{
 						case EngineState.Inited:
-							throw new GardeVanImpException(ErrorCode.UnknownState);
+							throw new GardeVanImpException(ErrorCode.InvalidCallingSequence);
 						case EngineState.Opened:
-							throw new GardeVanImpException(ErrorCode.UnknownState);
+							throw new GardeVanImpException(ErrorCode.InvalidCallingSequence);
 						case EngineState.Rendered:
 							_state = state;
 							break;
@@ -362,11 +363,11 @@ namespace AlmeZo.GardeVan
 					switch(state)
 					{
 						case EngineState.Inited:
-							throw new GardeVanImpException(ErrorCode.UnknownState);
+							throw new GardeVanImpException(ErrorCode.InvalidCallingSequence);
 						case EngineState.Opened:
-							throw new GardeVanImpException(ErrorCode.UnknownState);
+							throw new GardeVanImpException(ErrorCode.InvalidCallingSequence);
 						case EngineState.Rendered:
-							throw new GardeVanImpException(ErrorCode.UnknownState);
+							throw new GardeVanImpException(ErrorCode.InvalidCallingSequence);
 						case EngineState.Closed:
 							_state = state;
 							break;
@@ -376,14 +377,14 @@ namespace AlmeZo.GardeVan
 					switch(state)
 					{
 						case EngineState.Inited:
-							throw new GardeVanImpException(ErrorCode.UnknownState);
+							throw new GardeVanImpException(ErrorCode.InvalidCallingSequence);
 						case EngineState.Opened:
 							_state = state;
 							break;
 						case EngineState.Rendered:
-							throw new GardeVanImpException(ErrorCode.UnknownState);
+							throw new GardeVanImpException(ErrorCode.InvalidCallingSequence);
 						case EngineState.Closed:
-							throw new GardeVanImpException(ErrorCode.UnknownState);
+							throw new GardeVanImpException(ErrorCode.InvalidCallingSequence);
 					}
 					break;
 			}
@@ -401,17 +402,17 @@ namespace AlmeZo.GardeVan
 				Type compiledARType = ass.GetType("ARTemplate.Main", true, false);
 				if (compiledARType.BaseType.FullName!="DataDynamics.ActiveReports.ActiveReport")
 				{
-					throw new GardeVanImpException(ErrorCode.InvalidCompiledTemplate);
+					throw new GardeVanImpException(ErrorCode.InvalidTemplate);
 				}
 				return (ActiveReport)Activator.CreateInstance(compiledARType);
 			}
 			catch (TypeLoadException e)
 			{
-				throw new GardeVanImpException(ErrorCode.InvalidCompiledTemplate, e);
+				throw new GardeVanImpException(ErrorCode.InvalidTemplate, e);
 			}
 			catch( TargetInvocationException ex )
 			{
-				throw new GardeVanImpException(ErrorCode.InvalidCompiledTemplate, ex.InnerException);
+				throw new GardeVanImpException(ErrorCode.InvalidTemplate, ex.InnerException);
 			}
 			catch (ThreadAbortException)
 			{
@@ -419,7 +420,7 @@ namespace AlmeZo.GardeVan
 			}
 			catch(Exception e)
 			{
-				throw new GardeVanImpException(ErrorCode.OpenCompiledTemplateFailed, e);
+				throw new GardeVanImpException(ErrorCode.OpenReportFailed, e);
 			}
 		}
 
@@ -443,7 +444,7 @@ namespace AlmeZo.GardeVan
 			}
 			catch( Exception ex )
 			{
-				throw new GardeVanImpException(ErrorCode.InvalidCompiledTemplate, ResReader.GetString(ErrorCode.InvalidCompiledTemplate.ToString()), ex);
+				throw new GardeVanImpException(ErrorCode.InvalidTemplate, ResReader.GetString(ErrorCode.InvalidTemplate.ToString()), ex);
 			}
 
 			// Load SubReport
@@ -552,13 +553,13 @@ namespace AlmeZo.GardeVan
 					if ( table._fields.Count > 0 )
 					{
 						string fieldname = (string)table._fields[0];
-						string strErrorMsg = string.Format(ResReader.GetString(ErrorCode.DynamicColumnRequireDataSource.ToString()), fieldname, table._rptName);
-						throw new GardeVanImpException(ErrorCode.VerifyDataSourceFailed, string.Format(ResReader.GetString(ErrorCode.VerifyDataSourceFailed.ToString()), fieldname));
+						string strErrorMsg = string.Format(ResReader.GetString(ErrorCode.DataMemberMissing.ToString()), fieldname, table._rptName);
+						throw new GardeVanImpException(ErrorCode.SchemaNotMatch, string.Format(ResReader.GetString(ErrorCode.SchemaNotMatch.ToString()), fieldname));
 					}
 				}
 				else if( ! dataSet.Tables.Contains(table._name) )
 				{
-					throw new GardeVanImpException(ErrorCode.VerifyDataSourceFailed, string.Format(ResReader.GetString(ErrorCode.VerifyDataSourceFailed.ToString()), table._name));
+					throw new GardeVanImpException(ErrorCode.SchemaNotMatch, string.Format(ResReader.GetString(ErrorCode.SchemaNotMatch.ToString()), table._name));
 				}
 				else
 				{
@@ -566,7 +567,7 @@ namespace AlmeZo.GardeVan
 					{
 						if ( ! dataSet.Tables[table._name].Columns.Contains(fieldName) )
 						{
-							throw new GardeVanImpException(ErrorCode.VerifyDataSourceFailed, string.Format(ResReader.GetString(ErrorCode.VerifyDataSourceFailed.ToString()), table._name + "/" + fieldName));
+							throw new GardeVanImpException(ErrorCode.SchemaNotMatch, string.Format(ResReader.GetString(ErrorCode.SchemaNotMatch.ToString()), table._name + "/" + fieldName));
 						}
 					}
 				}
@@ -681,7 +682,7 @@ namespace AlmeZo.GardeVan
 				// RequireParameter.
 				if ( ! _parameters.Contains(parameter) )
 				{
-					throw new GardeVanImpException(ErrorCode.RequireParameter, string.Format(ResReader.GetString(ErrorCode.RequireParameter.ToString()), parameter));
+					throw new GardeVanImpException(ErrorCode.ParameterMissing, string.Format(ResReader.GetString(ErrorCode.ParameterMissing.ToString()), parameter));
 				}
 
 				Label label = ctrl as Label;
@@ -729,7 +730,7 @@ namespace AlmeZo.GardeVan
 
 			if ( _state != EngineState.Opened && _state != EngineState.Rendered )
 			{
-				throw new GardeVanImpException(ErrorCode.InvalidOperation);
+				throw new GardeVanImpException(ErrorCode.InvalidCallingSequence);
 			}
 
 			// In the Rendered state nothing runs again; callers get the document produced by the

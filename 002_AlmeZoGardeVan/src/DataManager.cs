@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System;
 using System.IO;
 using System.Data;
@@ -127,7 +128,7 @@ namespace AlmeZo.GardeVan
 						if (_iTopN < 0)
 						{
 							dbg.DbgEpn("ID_TOP_N should not be negative.");
-							ErrorCode result = ErrorCode.ERR_GENERATE_PARAMETER_NEGATIVE_ERROR;
+							ErrorCode result = ErrorCode.InvalidParameterValue;
 							string myError = ResReader.GetString(result.ToString());
 							throw new GardeVanException(result, myError);							
 						}
@@ -142,7 +143,7 @@ namespace AlmeZo.GardeVan
 			{
 				dbg.DbgEpn("ID_TOP_N Numerical transfer error: " + ex.Message.ToString());
 				dbg.DbgEpn("Generate Report Stop!");
-				ErrorCode result = ErrorCode.ERR_GENERATE_PARAMETER_NEGATIVE_ERROR;
+				ErrorCode result = ErrorCode.InvalidParameterValue;
 				string myError = ResReader.GetString(result.ToString());
 				throw new GardeVanException(result, myError, ex);
 			}
@@ -250,7 +251,7 @@ namespace AlmeZo.GardeVan
 			// connect-DB error code.
 			if (m.Success && _DateTo == null)
 			{
-				ErrorCode result = ErrorCode.ERR_CONNECTDB_ERROR;
+				ErrorCode result = ErrorCode.DataManager_ODBC_ConnectionFail;
 				string myError = ResReader.GetString(result.ToString());
 				throw new GardeVanException(result, myError);
 			}
@@ -277,7 +278,7 @@ namespace AlmeZo.GardeVan
 				// unchanged.
 				if (m.Success && _DateFrom == null)
 				{
-					ErrorCode result = ErrorCode.REF_DATABASE_NO_DATEFROM_ERROR;
+					ErrorCode result = ErrorCode.ParameterMissing;
 					string myError = ResReader.GetString(result.ToString());
 					throw new GardeVanException(result, myError);
 				}
@@ -497,19 +498,19 @@ namespace AlmeZo.GardeVan
 			}
 			catch(InvalidOperationException myExp)
 			{
-				ErrorCode result = ErrorCode.ERR_CONNECTDB_ERROR;
+				ErrorCode result = ErrorCode.DataManager_ODBC_ConnectionFail;
 				string myError = ResReader.GetString(result.ToString());
 				throw new GardeVanException(result, myError, myExp);
 			}
 			catch(OleDbException myDBExp)
 			{
-				ErrorCode result = ErrorCode.ERR_CONNECTDB_ERROR;
+				ErrorCode result = ErrorCode.DataManager_ODBC_ConnectionFail;
 				string myError = ResReader.GetString(result.ToString());
 				throw new GardeVanException(result, myError, myDBExp);
 			}
 			catch(ArgumentException myAE)
 			{
-				ErrorCode result = ErrorCode.ERR_CONNECTDB_ERROR;
+				ErrorCode result = ErrorCode.DataManager_ODBC_ConnectionFail;
 				string myError = ResReader.GetString(result.ToString());
 				throw new GardeVanException(result, myError, myAE);
 			}
@@ -672,19 +673,19 @@ namespace AlmeZo.GardeVan
 			}
 			catch(OleDbException myOE)
 			{
-				ErrorCode result = ErrorCode.ERR_EXECUTING_SQL_FALSE;
+				ErrorCode result = ErrorCode.DataManager_SQL_STMT_Error;
 				string myError = ResReader.GetString(result.ToString());
 				throw new GardeVanException(result, myError, myOE);
 			}
 			catch(FormatException myFE)
 			{
-				ErrorCode result = ErrorCode.ERR_SQL_XML_FORMAT_NOT_MATCH;
+				ErrorCode result = ErrorCode.SchemaNotMatch;
 				string myError = ResReader.GetString(result.ToString());
 				throw new GardeVanException(result, myError, myFE);			
 			}
 			catch(InvalidOperationException myExp)
 			{
-				ErrorCode result = ErrorCode.ERR_CONNECTDB_ERROR;
+				ErrorCode result = ErrorCode.DataManager_ODBC_ConnectionFail;
 				string myError = ResReader.GetString(result.ToString());
 				throw new GardeVanException(result, myError, myExp);			
 			}

@@ -1,3 +1,4 @@
+using System.Diagnostics;
 namespace AlmeZo.GardeVan
 {
     using System;
@@ -87,7 +88,7 @@ namespace AlmeZo.GardeVan
                     for (int i = 0; i < rs.Count; i++)
                     {
                         dbg.DbgMsg("ReportState " + i + " :" + rs[i].ReportState);
-							if (rs[i].ReportState == ReportState.Cancel)
+							if (rs[i].ReportState == ReportState.CANCELED)
 							{
 								cancelFlag = true;
 								break;
@@ -121,7 +122,7 @@ namespace AlmeZo.GardeVan
                     if (m_isStarted == true)
                     {
                         dbg.DbgEpn("Encounter an exception in FileMonitor.");
-                        dbg.DbgEpn("ErrorCode: " + ErrorCode.RG_SYSTEM_ERROR);
+                        dbg.DbgEpn("ErrorCode: " + ErrorCode.UnExpectedError);
                         ExceptionDump.Dump(ex);
                     }
                 }

@@ -53,7 +53,7 @@ namespace AlmeZo.GardeVan
 			catch (Exception ex)
 			{
 				dbg.DbgEpn("Encounter an exception in FileMonitor.");
-				dbg.DbgEpn("ErrorCode: " + ErrorCode.eUnknown.ToString());
+				dbg.DbgEpn("ErrorCode: " + ErrorCode.UnExpectedError.ToString());
 
 				ExceptionDump.Dump(ex);
 			} // try-catch

@@ -39,7 +39,7 @@ namespace AlmeZo.GardeVan
 			{
 				dashLine = ResReader.GetString("DashLine");
 
-				dbg.DbgMultiLine(System.Diagnostics.LOGTYPE.Debug, "\nRead report configuration file");
+				dbg.DbgMultiLine(System.Diagnostics.LOGTYPE.MSG, "\nRead report configuration file");
 				dbg.DbgUsr("Filename: " + m_configFile);
 				dbg.DbgUsr("Xsd: " + m_configXsd);
 
@@ -63,7 +63,7 @@ namespace AlmeZo.GardeVan
 
 					// Starts as unknown so that a ThreadAbortException or any other path that
 					// leaves before assignment still records a code in the finally block.
-					ErrorCode errCode = ErrorCode.eUnknown;
+					ErrorCode errCode = ErrorCode.UnExpectedError;
 
 					ReportProc rptProc = null;
 					try
@@ -78,7 +78,7 @@ namespace AlmeZo.GardeVan
 						// *** 觸發「報表內容建置結束後事件」。***
 						this.OnPostItemStart(new ItemProcessingEventArgs(outputRptCfgs[rptIndex]));
 
-						errCode = ErrorCode.eNoError;
+						errCode = ErrorCode.Success;
 					}
 					catch (GardeVanException tmEx)
 					{
@@ -93,7 +93,7 @@ namespace AlmeZo.GardeVan
 					}
 					catch (System.Threading.ThreadAbortException)
 					{
-						errCode = ErrorCode.eThreadAbort;
+						errCode = ErrorCode.TaskAborted;
 
 						// Recorded as eThreadAbort and rethrown without raising Fail; the abort
 						// ends the batch and PostStart is not raised.
@@ -104,7 +104,7 @@ namespace AlmeZo.GardeVan
 						// *** 觸發報表建置程序發生錯誤事件。***
 						this.OnFail(new ProcessingEventArgs(outputRptCfgs));
 
-						errCode = ErrorCode.eUnknown;
+						errCode = ErrorCode.UnExpectedError;
 
 						// Non-GardeVan exceptions raise Fail, are recorded as eUnknown, then
 						// rethrown, ending the batch without PostStart.
@@ -116,7 +116,7 @@ namespace AlmeZo.GardeVan
 						// exactly one entry per report attempted, in report order.
 						m_errCodes.Add(errCode);
 
-						dbg.DbgMultiLine(System.Diagnostics.LOGTYPE.Debug, "\nErrorCode: " + errCode.ToString());
+						dbg.DbgMultiLine(System.Diagnostics.LOGTYPE.MSG, "\nErrorCode: " + errCode.ToString());
 						dbg.DbgUsr("End of report process " + (rptIndex + 1).ToString());
 					}
 				} // for loop
@@ -126,7 +126,7 @@ namespace AlmeZo.GardeVan
 			} // if
 			else
 			{
-				ErrorCode errCode = ErrorCode.eFuncNotSupport;
+				ErrorCode errCode = ErrorCode.ReportMgr_NotInitialize;
 				throw new GardeVanException(errCode, ResReader.GetString(errCode.ToString()));
 			}
 		} // void Start()

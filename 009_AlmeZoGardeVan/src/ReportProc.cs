@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System;
 using System.Data;
 using System.Collections;
@@ -30,7 +31,7 @@ namespace AlmeZo.GardeVan
 		// For improving report performance	
 		private string m_dataXmlPath = string.Empty;
 		// Define error code
-		private ErrorCode m_errCode = ErrorCode.ERROR;
+		private ErrorCode m_errCode = ErrorCode.UnExpectedError;
 
 		// GardeVan.xml
 		private GardeVanCfg m_cfg = null;
@@ -67,12 +68,12 @@ namespace AlmeZo.GardeVan
 			if(m_configFile!=null && m_config!=null)
 			{
 				// Set the initial error code
-				m_errCode = ErrorCode.ERROR;
+				m_errCode = ErrorCode.UnExpectedError;
 
 				try
 				{
 					// Mark the state: In progress
-					m_outCfg.ReportState = ReportState.InProgress;
+					m_outCfg.ReportState = ReportState.INPROGRESS;
 					// This date is written here only so the InProgress entry has a value. It is
 					// overwritten when the report ends.
 					m_outCfg.FinishedDate = DateTime.Now;
@@ -107,7 +108,7 @@ namespace AlmeZo.GardeVan
 					GenerateReport(m_config, metaData);
 
 					// Set to error code: OK
-					m_errCode = ErrorCode.NoError;
+					m_errCode = ErrorCode.Success;
 				}
 				catch (GardeVanException e)
 				{
@@ -121,14 +122,14 @@ namespace AlmeZo.GardeVan
 				catch (ThreadAbortException)
 				{
 					// Set error code
-					m_errCode = ErrorCode.ERR_CANCELED;
+					m_errCode = ErrorCode.TaskAborted;
 
 					throw;
 				}
 				catch (Exception)
 				{
 					// Set error code
-					m_errCode = ErrorCode.ERROR;
+					m_errCode = ErrorCode.UnExpectedError;
 
 					throw;
 				}
@@ -136,18 +137,18 @@ namespace AlmeZo.GardeVan
 				{
 					// NoError maps to Finished, ERR_CANCELED to Canceled, and every other code to
 					// Error.
-					if (m_errCode == ErrorCode.NoError)
+					if (m_errCode == ErrorCode.Success)
 					{
-						m_outCfg.ReportState = ReportState.Finished;
+						m_outCfg.ReportState = ReportState.DONE;
 						
 					}
-					else if (m_errCode == ErrorCode.ERR_CANCELED)
+					else if (m_errCode == ErrorCode.TaskAborted)
 					{
-						m_outCfg.ReportState = ReportState.Canceled;
+						m_outCfg.ReportState = ReportState.CANCELED;
 					}
 					else
 					{
-						m_outCfg.ReportState = ReportState.Error;
+						m_outCfg.ReportState = ReportState.FAIL;
 					}
 
 					m_outCfg.FinishedDate = DateTime.Now;
@@ -158,7 +159,7 @@ namespace AlmeZo.GardeVan
 			}
 			else
 			{
-				ErrorCode errCode = ErrorCode.ERR_CONFIG_OBJECT_EMPTY;
+				ErrorCode errCode = ErrorCode.ReportConfig_ArgumentsError;
 				throw new GardeVanException(errCode, 
 					ResReader.GetString(errCode.ToString()));
 			}
@@ -409,7 +410,7 @@ namespace AlmeZo.GardeVan
 						// A handler customization with no definition of that name in the config
 						// stops the report.
 						ErrorCode errCode 
-							= ErrorCode.ERR_CUSTOMIZATION_DEFINITON_NOT_FOUND;
+							= ErrorCode.CustomizationHandler_NotDefined;
 						string errMsg = ResReader.GetString(errCode.ToString());
 						throw new GardeVanException(errCode, errMsg);
 					}
@@ -418,7 +419,7 @@ namespace AlmeZo.GardeVan
 					{
 						// The definition was found, but no matching class was loaded from its
 						// assembly.
-						ErrorCode errCode = ErrorCode.ERR_NO_CUSTOMER_EXIST;
+						ErrorCode errCode = ErrorCode.CustomizationHandler_InterfaceNotImplemented;
 						string msg = ResReader.GetString(errCode.ToString());
 						throw new GardeVanException(errCode, msg);
 					}
@@ -476,7 +477,7 @@ namespace AlmeZo.GardeVan
 			{
 				// Only I/O failures are mapped here, and other loading errors propagate unchanged.
 				ErrorCode errCode 
-					= ErrorCode.ERR_LOADING_CUSTOMIZATION_HANDLER;
+					= ErrorCode.CustomizationHandler_OpenFail;
 				string errMsg = ResReader.GetString(errCode.ToString());
 				throw new GardeVanException(errCode, errMsg, e);
 			}
@@ -549,7 +550,7 @@ namespace AlmeZo.GardeVan
 			// folder.
 			if (!Directory.Exists(Path.GetFullPath(m_config.OutputPath)))
 			{
-				ErrorCode errCode = ErrorCode.ERR_OUTPUT_PATH_NOT_FOUND;
+				ErrorCode errCode = ErrorCode.ReportConfig_OutputFolderNotExist;
 				string msg = ResReader.GetString(errCode.ToString());
 				throw new GardeVanException(errCode, msg);
 			}

@@ -61,13 +61,13 @@ namespace AlmeZo.GardeVan
 		/// </summary>
 		public MainErrCode Start()
 		{
-			ErrorCode errCode = ErrorCode.ERROR;
+			ErrorCode errCode = ErrorCode.UnExpectedError;
 
 			try
 			{
 				errCode = Init();
 
-				if (errCode == ErrorCode.NoError)
+				if (errCode == ErrorCode.Success)
 				{
 					// Create thread for generating reports
 					ThreadStart job = new ThreadStart(GenerateReports);
@@ -128,11 +128,11 @@ namespace AlmeZo.GardeVan
 			{
 				FormosaDebug dbg = FormosaDebug.Instance;
 				// Add error code
-				m_errCodes.Add(ErrorCode.ERROR);
+				m_errCodes.Add(ErrorCode.UnExpectedError);
 
 				if (dbg != null)
 				{
-					dbg.DbgEpn("ErrorCode: " + ErrorCode.ERROR.ToString());
+					dbg.DbgEpn("ErrorCode: " + ErrorCode.UnExpectedError.ToString());
 					ExceptionDump.Dump(e);
 				}
 			}
@@ -248,7 +248,7 @@ namespace AlmeZo.GardeVan
 			{
 				// Only I/O failures are mapped to ERR_LOADING_EVENTHANDLER, and any other
 				// exception propagates unchanged.
-				ErrorCode errCode = ErrorCode.ERR_LOADING_EVENTHANDLER;
+				ErrorCode errCode = ErrorCode.EventHandler_OpenFail;
 				string errMsg = ResReader.GetString(errCode.ToString());
 				throw new GardeVanException(errCode, errMsg, e);
 			}
@@ -256,7 +256,7 @@ namespace AlmeZo.GardeVan
 			// Verify whether event handlers exist
 			if (handlers.Count == 0)
 			{
-				ErrorCode errCode = ErrorCode.ERR_NO_EVENTHANDLER_EXIST;
+				ErrorCode errCode = ErrorCode.EventHandler_InterfaceNotImplemented;
 				string errMsg = ResReader.GetString(errCode.ToString());
 				throw new GardeVanException(errCode, errMsg);
 			}
@@ -328,7 +328,7 @@ namespace AlmeZo.GardeVan
 		private void GenerateReports()
 		{
 			// Set initial ErrorCode
-			ErrorCode errCode = ErrorCode.ERROR;
+			ErrorCode errCode = ErrorCode.UnExpectedError;
 
 			// Start to generate reports
 			try
@@ -349,7 +349,7 @@ namespace AlmeZo.GardeVan
 				dbg.DbgUsr("End of report generation.");
 				
 				// Set return code to ErrorCode.NO_ERROR
-				errCode = ErrorCode.NoError;
+				errCode = ErrorCode.Success;
 			}
 			catch (GardeVanException e)
 			{
@@ -361,7 +361,7 @@ namespace AlmeZo.GardeVan
 			catch (ThreadAbortException e)
 			{
 				// Set error code
-				errCode = ErrorCode.ERR_CANCELED;
+				errCode = ErrorCode.TaskAborted;
 				dbg.DbgEpn("ErrorCode: " + errCode.ToString());
 				dbg.DbgEpn("ErrorMsg: " + ResReader.GetString(errCode.ToString()));
 				ExceptionDump.Dump(e);
@@ -369,7 +369,7 @@ namespace AlmeZo.GardeVan
 			catch (Exception e)
 			{
 				// Set error code
-				errCode = ErrorCode.ERROR;
+				errCode = ErrorCode.UnExpectedError;
 				dbg.DbgEpn("ErrorCode: " + errCode.ToString());
 				ExceptionDump.Dump(e);
 			}
@@ -466,7 +466,7 @@ namespace AlmeZo.GardeVan
 					}
 
 					// Reported with the output-file error code, whatever the cause.
-					ErrorCode outputErrCode = ErrorCode.ERR_OUTPUT_XML_FILE_NOT_FOUND;
+					ErrorCode outputErrCode = ErrorCode.InvalidOutputPath;
 					string msg = ResReader.GetString(outputErrCode.ToString());
 					throw new GardeVanException(outputErrCode, msg);
 				}
@@ -488,7 +488,7 @@ namespace AlmeZo.GardeVan
 			else
 			{
 				// If not, throw an exception.
-				ErrorCode errCode = ErrorCode.ERR_INPUT_XML_FILE_NOT_FOUND;
+				ErrorCode errCode = ErrorCode.InvalidInputPath;
 				string msg = ResReader.GetString(errCode.ToString());
 				throw new GardeVanException(errCode, msg);
 			}
@@ -501,7 +501,7 @@ namespace AlmeZo.GardeVan
 		private ErrorCode Init()
 		{
 			// Set the return value is ERROR
-			ErrorCode retVal = ErrorCode.ERROR;
+			ErrorCode retVal = ErrorCode.UnExpectedError;
 	
 			try
 			{
@@ -540,7 +540,7 @@ namespace AlmeZo.GardeVan
 				#endregion
 
 				// The function is set to success.
-				retVal = ErrorCode.NoError;
+				retVal = ErrorCode.Success;
 			}
 			catch (GardeVanException e)
 			{
@@ -556,7 +556,7 @@ namespace AlmeZo.GardeVan
 			catch (Exception e)
 			{
 				// Set error code
-				retVal = ErrorCode.ERROR;
+				retVal = ErrorCode.UnExpectedError;
 
 				if (dbg != null)
 				{
@@ -574,7 +574,7 @@ namespace AlmeZo.GardeVan
 		/// <param name="path">debug log file path</param>
 		private void CheckDebugLogPath(string path)
 		{
-			CheckPath(path, ErrorCode.ERR_DEBUGLOGPATH_INVALID);
+			CheckPath(path, ErrorCode.InvalidDebugLogPath);
 		}
 
 		/// <summary>
@@ -583,7 +583,7 @@ namespace AlmeZo.GardeVan
 		/// <param name="path">input file path</param>
 		private void CheckInputPath(string path)
 		{
-			CheckPath(path, ErrorCode.ERR_INPUT_XML_FILE_NOT_FOUND);
+			CheckPath(path, ErrorCode.InvalidInputPath);
 		}
 
 		/// <summary>
@@ -592,7 +592,7 @@ namespace AlmeZo.GardeVan
 		/// <param name="path">output file path</param>
 		private void CheckOutputPath(string path)
 		{
-			CheckPath(path, ErrorCode.ERR_OUTPUT_XML_FILE_NOT_FOUND);
+			CheckPath(path, ErrorCode.InvalidOutputPath);
 		}
 
 		/// <summary>
@@ -601,7 +601,7 @@ namespace AlmeZo.GardeVan
 		/// <param name="path">configuration file path</param>
 		private void CheckCfgPath(string path)
 		{
-			CheckPath(path, ErrorCode.ERR_CFG_FILE_NOT_FOUND);
+			CheckPath(path, ErrorCode.InvalidConfigPath);
 		}
 
 		/// <summary>
@@ -673,7 +673,7 @@ namespace AlmeZo.GardeVan
 		private MainErrCode GetReturnCode()
 		{
 			// Return Value of the main process
-			MainErrCode retCode = MainErrCode.WARNING;
+			MainErrCode retCode = MainErrCode.Fail;
 
 			// Flag for fatal error and warning
 			bool isExistFatalError = false;
@@ -683,12 +683,12 @@ namespace AlmeZo.GardeVan
 			foreach (ErrorCode temp in m_errCodes)
 			{
 				// Check fatal error
-				if (temp == ErrorCode.ERR_CANCELED)
+				if (temp == ErrorCode.TaskAborted)
 				{
 					isExistFatalError = true;
 				}
 				// Check warnning status
-				else if (temp != ErrorCode.NoError)
+				else if (temp != ErrorCode.Success)
 				{
 					isExistWarning = true;
 				}
@@ -696,15 +696,15 @@ namespace AlmeZo.GardeVan
 
 			if (isExistFatalError)
 			{
-				retCode = MainErrCode.FATAL_ERROR;
+				retCode = MainErrCode.Cancel;
 			}
 			else if (isExistWarning)
 			{
-				retCode = MainErrCode.WARNING;
+				retCode = MainErrCode.Fail;
 			}
 			else
 			{
-				retCode = MainErrCode.NO_ERROR;
+				retCode = MainErrCode.Success;
 			}		
 	
 			return retCode;

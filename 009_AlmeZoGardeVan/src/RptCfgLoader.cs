@@ -1,3 +1,4 @@
+using System.Diagnostics;
 namespace AlmeZo.GardeVan
 {
     using System;
@@ -37,19 +38,19 @@ namespace AlmeZo.GardeVan
             }
             catch (IOException ex)
             {
-                ErrorCode ec = ErrorCode.RG_IO_ERROR;
+                ErrorCode ec = ErrorCode.ReportConfig_FileIOError;
                 throw new GardeVanException(ec, ResReader.GetString(ec.ToString()), ex);
             }
             catch (XmlException ex)
             {
-                ErrorCode ec = ErrorCode.RG_XML_ERROR;
+                ErrorCode ec = ErrorCode.ReportConfig_XmlNotWellFormat;
                 throw new GardeVanException(ec, ResReader.GetString(ec.ToString()), ex);
             }
             catch (ArgumentException ex)
             {
                 // An ArgumentException here is reported as an XSD validation failure, whichever
                 // step raised it.
-                ErrorCode ec = ErrorCode.RG_XSD_VALIDATION_FAIL;
+                ErrorCode ec = ErrorCode.ReportConfig_ArgumentsError;
                 throw new GardeVanException(ec, ResReader.GetString(ec.ToString()), ex);
             }
 
@@ -65,7 +66,7 @@ namespace AlmeZo.GardeVan
             dbg.DbgFal(args.Message);
 
             // Validation errors are as same as XML errors.
-            ErrorCode ec = ErrorCode.RG_XML_ERROR;
+            ErrorCode ec = ErrorCode.ReportConfig_XmlNotWellFormat;
             string msg = ResReader.GetString(ec.ToString());
             throw new GardeVanException(ec, msg);
         }

@@ -1,19 +1,10 @@
+using System.Diagnostics;
 using System;
 using System.Collections;
 using System.Data;
 
 namespace AlmeZo.GardeVan
 {
-    /// <summary>
-	/// Report file open event.
-	/// </summary>
-	public class CustomizeEventArgs : EventArgs
-	{
-		public CustomizeEventArgs()
-		{
-		}
-	}
-
 	/// <summary>
 	/// Report general interface.
 	/// </summary>

@@ -19,12 +19,12 @@ namespace AlmeZo.GardeVan
 			IReportWrapper reportWrapper = null;
 			switch (repGenType)
 			{
-				case ReportGeneratorType.ActiveReports:
+				case ReportGeneratorType.ActiveReport:
 					reportWrapper = new ActiveReportWrapper();
 					break;
 				default:
-					throw new GardeVanException(ErrorCode.UnknownReportWrapperError, 
-                                                  ResReader.GetString(ErrorCode.UnknownReportWrapperError.ToString()));
+					throw new GardeVanException(ErrorCode.EngineNotSupport, 
+                                                  ResReader.GetString(ErrorCode.EngineNotSupport.ToString()));
 			}
 			// Every reporter owns exactly one wrapper, and all of its calls go through it.
 			GeneralReporter reporter = new GeneralReporter(reportWrapper);

@@ -37,7 +37,7 @@ namespace AlmeZo.GardeVan
 					DumpUsageToConsole();
 					fdbg.DbgFal("Invalid parameters.");
 					DumpUsageToLog();
-					return (int)MainErrCode.FAIL;
+					return (int)MainErrCode.Fail;
 				}
 				fdbg.DbgUsr("/input:" + m_inputFile);
                 fdbg.DbgUsr("/outxml:" + m_outputFile);
@@ -50,7 +50,7 @@ namespace AlmeZo.GardeVan
 				// The handlers fetch the instance again because fdbg is still null when the
 				// failure happens before line 29.
 				fdbg = System.Diagnostics.FormosaDebug.Instance;
-				m_errCode = MainErrCode.FAIL;
+				m_errCode = MainErrCode.Fail;
 				if (fdbg != null)
 				{
 					fdbg.DbgEpn("ErrorCode: " + tmrex.ErrorCode.ToString());
@@ -60,10 +60,10 @@ namespace AlmeZo.GardeVan
 			catch (Exception ex)
 			{
 				fdbg = System.Diagnostics.FormosaDebug.Instance;
-				m_errCode = MainErrCode.FAIL;
+				m_errCode = MainErrCode.Fail;
 				if (fdbg != null)
 				{
-					fdbg.DbgEpn("ErrorCode: " + ErrorCode.SYSTEM_ERROR.ToString());
+					fdbg.DbgEpn("ErrorCode: " + ErrorCode.UnExpectedError.ToString());
 					ExceptionDump.Dump(ex);
 				}
 			}
@@ -149,7 +149,7 @@ namespace AlmeZo.GardeVan
         static string m_inputFile = string.Empty;
         static string m_outputFile = string.Empty;
         static string m_cfgFile = string.Empty;
-		static MainErrCode m_errCode = MainErrCode.FAIL;
+		static MainErrCode m_errCode = MainErrCode.Fail;
 		#endregion
 	}
 }

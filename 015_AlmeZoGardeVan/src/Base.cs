@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System;
 namespace AlmeZo.GardeVan
 {
@@ -40,7 +41,7 @@ namespace AlmeZo.GardeVan
 
                 // Only URC and ARC engines are dispatched; for any other engine type the event is
                 // silently ignored.
-                if (reporter.EngineType == ReportGeneratorType.URC)
+                if (reporter.EngineType == ReportGeneratorType.CrystalReport)
                 {
                     // The "End of" log line is skipped when the handler throws, so a missing end
                     // line marks the failing add-on.
@@ -48,7 +49,7 @@ namespace AlmeZo.GardeVan
                     CRHandler(reporter, ce);
                     dbg.DbgUsr("End of " + this.ToString() + ".CRHandler");
                 }
-                else if (reporter.EngineType == ReportGeneratorType.ARC)
+                else if (reporter.EngineType == ReportGeneratorType.ActiveReport)
                 {
                     dbg.DbgUsr("Entering " + this.ToString() + ".ARHandler");
                     ARHandler(reporter, ce);

@@ -2,7 +2,7 @@ using System;
 using System.Xml;
 using System.Xml.Schema;
 using System.Collections;
-using AlmeZo.FormosaCommon;
+using System.Diagnostics;
 
 namespace AlmeZo.GardeVan
 {
@@ -25,7 +25,7 @@ namespace AlmeZo.GardeVan
         private string m_configXsd = string.Empty;
         private string m_metaXsd = string.Empty;
         private bool m_cfgValidation = true;
-        private OptimizationType m_optimization = OptimizationType.SPACE;
+        private OptimizationType m_optimization = OptimizationType.size;
         private ArrayList m_eventHandler = new ArrayList();
         private CustomizationHandlerDefs m_customizationHandlers = new CustomizationHandlerDefs();
         private bool m_enableprofiling = false;
@@ -195,7 +195,7 @@ namespace AlmeZo.GardeVan
                     }
                     else
                     {
-                        throw new GardeVanException(ErrorCode.ERR_SAVE_GARDEVAN_CFG, ResReader.GetString(ErrorCode.ERR_SAVE_GARDEVAN_CFG.ToString()));
+                        throw new GardeVanException(ErrorCode.GardeVanCfg_MissSaveRoute, ResReader.GetString(ErrorCode.GardeVanCfg_MissSaveRoute.ToString()));
                     }
                     doc = null;
                 }
@@ -425,7 +425,7 @@ namespace AlmeZo.GardeVan
                     }
                     else
                     {
-                        throw new GardeVanException(ErrorCode.ERR_SAVE_GARDEVAN_CFG, ResReader.GetString(ErrorCode.ERR_SAVE_GARDEVAN_CFG.ToString()));
+                        throw new GardeVanException(ErrorCode.GardeVanCfg_MissSaveRoute, ResReader.GetString(ErrorCode.GardeVanCfg_MissSaveRoute.ToString()));
                     }
                 }
                 catch (XmlException xe)
@@ -467,16 +467,16 @@ namespace AlmeZo.GardeVan
                 // An unmapped value keeps the previous level and is only logged.
                 switch (value)
                 {
-                    case LOGLEVEL.LOG_ALL:
+                    case LOGLEVEL.LL_FOR_ALL:
                         m_DbgLevel = 0;
                         break;
-                    case LOGLEVEL.LOG_ERR_WARN:
+                    case LOGLEVEL.LL_FOR_RELEASE:
                         m_DbgLevel = 1;
                         break;
-                    case LOGLEVEL.LOG_ERR_WARN_SUCCESS:
+                    case LOGLEVEL.LL_FOR_HIGH:
                         m_DbgLevel = 2;
                         break;
-                    case LOGLEVEL.LOG_ERR_ONLY:
+                    case LOGLEVEL.LL_FOR_NONE:
                         m_DbgLevel = 3;
                         break;
                     default:
@@ -487,20 +487,20 @@ namespace AlmeZo.GardeVan
             get
             {
                 // A stored number outside 0 to 3, possible after Load, reads back as LOG_ERR_WARN.
-                LOGLEVEL temp = LOGLEVEL.LOG_ERR_WARN;
+                LOGLEVEL temp = LOGLEVEL.LL_FOR_RELEASE;
                 switch (m_DbgLevel)
                 {
                     case 0:
-                        temp = LOGLEVEL.LOG_ALL;
+                        temp = LOGLEVEL.LL_FOR_ALL;
                         break;
                     case 1:
-                        temp = LOGLEVEL.LOG_ERR_WARN;
+                        temp = LOGLEVEL.LL_FOR_RELEASE;
                         break;
                     case 2:
-                        temp = LOGLEVEL.LOG_ERR_WARN_SUCCESS;
+                        temp = LOGLEVEL.LL_FOR_HIGH;
                         break;
                     case 3:
-                        temp = LOGLEVEL.LOG_ERR_ONLY;
+                        temp = LOGLEVEL.LL_FOR_NONE;
                         break;
                 }
                 return temp;
@@ -626,13 +626,13 @@ namespace AlmeZo.GardeVan
                 }
                 catch (System.IO.IOException ex)
                 {
-                    ErrorCode en = ErrorCode.ERR_LOAD_GARDEVAN_CFG;
+                    ErrorCode en = ErrorCode.GardeVanCfg_OpenFail;
                     string errDesc = ResReader.GetString(en.ToString());
                     throw new GardeVanException(en, errDesc, ex);
                 }
                 catch (XmlException ex)
                 {
-                    ErrorCode en = ErrorCode.ERR_LOAD_GARDEVAN_CFG;
+                    ErrorCode en = ErrorCode.GardeVanCfg_OpenFail;
                     string errDesc = ResReader.GetString(en.ToString());
                     throw new GardeVanException(en, errDesc, ex);
                 }
@@ -734,9 +734,9 @@ namespace AlmeZo.GardeVan
                 // The comparison is exact and case-sensitive. Any other text, including "SPEED",
                 // yields SPACE.
                 if (optimizationNode.InnerText == "speed")
-                    m_optimization = OptimizationType.SPEED;
+                    m_optimization = OptimizationType.speed;
                 else
-                    m_optimization = OptimizationType.SPACE;
+                    m_optimization = OptimizationType.size;
             }
         }
 
@@ -811,7 +811,7 @@ namespace AlmeZo.GardeVan
             FormosaDebug dbg = FormosaDebug.Instance;
             dbg.DbgFal(args.Message);
 
-            ErrorCode en = ErrorCode.ERR_INVALID_GARDEVAN_CFG;
+            ErrorCode en = ErrorCode.GardeVanCfg_NotWellFormat;
             string desc = ResReader.GetString(en.ToString());
             // The schema exception is kept as the inner exception, so callers can see the line and
             // position of the failure.

@@ -4,7 +4,7 @@ using System.Text;
 using System.Xml;
 using System.Xml.Schema;
 using System.Diagnostics;
-using AlmeZo.FormosaCommon;
+using System.Diagnostics;
 
 namespace AlmeZo.GardeVan
 {
@@ -84,13 +84,13 @@ namespace AlmeZo.GardeVan
                     // IO and XML parse errors become ERR_LOAD_META_DATA with the original as inner
                     // exception. Other exceptions, such as a FormatException from
                     // Convert.ToBoolean, pass through untranslated.
-                    ErrorCode en = ErrorCode.ERR_LOAD_META_DATA;
+                    ErrorCode en = ErrorCode.MetaData_OpenFail;
                     string errDesc = ResReader.GetString(en.ToString());
                     throw new GardeVanException(en, errDesc, ex);
                 }
                 catch (XmlException ex)
                 {
-                    ErrorCode en = ErrorCode.ERR_LOAD_META_DATA;
+                    ErrorCode en = ErrorCode.MetaData_OpenFail;
                     string errDesc = ResReader.GetString(en.ToString());
                     throw new GardeVanException(en, errDesc, ex);
                 }
@@ -191,15 +191,15 @@ namespace AlmeZo.GardeVan
             switch (dbTypeString)
             {
                 case "MSSQL":
-                    return DatabaseType.MSSQL;
+                    return DatabaseType.SQLServer;
                 case "ORACLE":
-                    return DatabaseType.ORACLE;
+                    return DatabaseType.Oracle;
                 case "SQL92":
-                    return DatabaseType.ODBC;
+                    return DatabaseType.SQL92;
                 default: break;
             }
             Trace.WriteLine("Not support database type!");
-            throw new GardeVanException(ErrorCode.ERR_INVALID_META_DATA, ResReader.GetString(ErrorCode.ERR_INVALID_META_DATA.ToString()));
+            throw new GardeVanException(ErrorCode.MetaData_NotWellFormat, ResReader.GetString(ErrorCode.MetaData_NotWellFormat.ToString()));
         }
 
         private void Validiate()
@@ -234,7 +234,7 @@ namespace AlmeZo.GardeVan
             // itself carries only the resource text.
             dbg.DbgFal(args.Message);
 
-            ErrorCode en = ErrorCode.ERR_INVALID_META_DATA;
+            ErrorCode en = ErrorCode.MetaData_NotWellFormat;
             string desc = ResReader.GetString(en.ToString());
             // Throwing here aborts validation at the first reported problem.
             throw new GardeVanException(en, desc);
