@@ -105,12 +105,12 @@ namespace AlmeZo.GardeVan
                 // Handle any validation errors which we think may occur
                 xmlSettings.ValidationEventHandler += new ValidationEventHandler(ValidationCallBack);
                     
-                // XmlReader.Create is closed straight after construction, with no Read call, so
-                // schema checking here covers only what happens while the reader is being created.
+                // The whole file is read, so the callback fires on the first schema error.
                 XmlTextReader tr=new XmlTextReader (filename);
                 
                 // Create our validator using our custom settings
                 XmlReader xmlReader = XmlReader.Create(tr,xmlSettings);
+                while (xmlReader.Read()) { }
                 
                 // Close the XML reader
                 xmlReader.Close();

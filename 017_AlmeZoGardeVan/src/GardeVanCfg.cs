@@ -803,6 +803,7 @@ namespace AlmeZo.GardeVan
             XmlTextReader textReader = new XmlTextReader(m_filename);
             textReader.XmlResolver = null;
             XmlReader rr = XmlReader.Create(textReader, xmlSettings);
+            while (rr.Read()) { }
             rr.Close();
         }
 
