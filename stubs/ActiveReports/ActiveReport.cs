@@ -5,12 +5,15 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
+using System.Drawing;
+using System.Linq;
 using System.Xml;
 
 namespace DataDynamics.ActiveReports
 {
-    public class ActiveReport
+    public class ActiveReport : ISupportInitialize
     {
         public delegate void FetchEventHandler(object sender, FetchEventArgs eArgs);
 
@@ -29,6 +32,13 @@ namespace DataDynamics.ActiveReports
         public SectionCollection Sections { get; } = new SectionCollection();
         public FieldCollection Fields { get; } = new FieldCollection();
         public Document.Document Document { get; private set; }
+        public List<DDCssLib.StyleSheetRule> StyleSheet { get; } = new List<DDCssLib.StyleSheetRule>();
+        public PageSettings PageSettings { get; } = new PageSettings();
+        public bool MasterReport { get; set; }
+        public float PrintWidth { get; set; }
+
+        public void BeginInit() { }
+        public void EndInit() { }
 
         /// <summary>
         /// Layout: a root element with DataMember and UserData attributes, holding
@@ -116,11 +126,23 @@ namespace DataDynamics.ActiveReports
             if (!section.Visible)
                 return;
             foreach (ARControl c in section.Controls)
-                if (!string.IsNullOrEmpty(c.DataField) && !c.DataField.StartsWith("=") && Fields.Contains(c.DataField))
-                    c.Text = Convert.ToString(Fields[c.DataField].Value);
+            {
+                if (string.IsNullOrEmpty(c.DataField) || c.DataField.StartsWith("=") || !Fields.Contains(c.DataField))
+                    continue;
+                object value = Fields[c.DataField].Value is DBNull ? null : Fields[c.DataField].Value;
+                if (c is TextBox)
+                    ((TextBox)c).Value = value;
+                else
+                    c.Text = Convert.ToString(value);
+            }
             section.RaiseFormat();
             section.RaiseBeforePrint();
-            foreach (ARControl c in section.Controls)
+            Document.Bookmarks.AddRange(section.Bookmarks);
+            section.Bookmarks.Clear();
+            if (!section.Visible)
+                return;
+            // Controls print from the top of the section down.
+            foreach (ARControl c in section.Controls.OrderBy(x => x.Top))
             {
                 if (!c.Visible)
                     continue;
@@ -130,10 +152,11 @@ namespace DataDynamics.ActiveReports
                     if (sub.Report == null)
                         continue;
                     sub.Report.Run();
+                    Document.Bookmarks.AddRange(sub.Report.Document.Bookmarks);
                     foreach (Document.Page p in sub.Report.Document.Pages)
                         Document.CurrentPage.Lines.AddRange(p.Lines);
                 }
-                else if (c is PageBreak)
+                else if (c is PageBreak && ((PageBreak)c).Enabled)
                     Document.Pages.Add(new Document.Page());
                 else if (!string.IsNullOrEmpty(c.Text))
                     Document.CurrentPage.Lines.Add(c.Text);
@@ -148,6 +171,12 @@ namespace DataDynamics.ActiveReports
     }
 
     public class SectionCollection : List<Section> { }
+
+    public class PageSettings
+    {
+        public float PaperHeight { get; set; }
+        public float PaperWidth { get; set; }
+    }
 
     public class Field
     {
@@ -187,6 +216,12 @@ namespace DataDynamics.ActiveReports
         public string Name { get; set; }
         public bool Visible { get; set; } = true;
         public List<ARControl> Controls { get; } = new List<ARControl>();
+        public float Height { get; set; }
+        public float ColumnSpacing { get; set; }
+        public Color BackColor { get; set; }
+        internal readonly List<string> Bookmarks = new List<string>();
+
+        public void AddBookmark(string text) { Bookmarks.Add(text); }
 
         internal void RaiseFormat() { Format?.Invoke(this, EventArgs.Empty); }
         internal void RaiseBeforePrint() { BeforePrint?.Invoke(this, EventArgs.Empty); }
@@ -200,13 +235,23 @@ namespace DataDynamics.ActiveReports
     public class GroupHeader : Section { }
     public class GroupFooter : Section { }
 
-    public class ARControl : INamed
+    public class ARControl : INamed, ISupportInitialize
     {
         public string Name { get; set; }
         public bool Visible { get; set; } = true;
         public object Tag { get; set; }
         public string DataField { get; set; }
         public virtual string Text { get; set; }
+        public float Left { get; set; }
+        public float Top { get; set; }
+        public float Width { get; set; }
+        public float Height { get; set; }
+        public SizeF Size { get; set; }
+        public string Style { get; set; }
+        public Color BackColor { get; set; }
+
+        public void BeginInit() { }
+        public void EndInit() { }
     }
 
     public class Label : ARControl
@@ -216,18 +261,70 @@ namespace DataDynamics.ActiveReports
 
     public class TextBox : ARControl
     {
+        private object m_value;
+
         public string HyperLink { get; set; }
+        public string OutputFormat { get; set; }
+
+        /// <summary>The bound or set value; Text shows it through OutputFormat.</summary>
+        public object Value
+        {
+            get { return m_value; }
+            set
+            {
+                m_value = value;
+                IFormattable f = value as IFormattable;
+                Text = f != null && !string.IsNullOrEmpty(OutputFormat) ? f.ToString(OutputFormat, null) : Convert.ToString(value);
+            }
+        }
     }
 
     public class CheckBox : ARControl { }
-    public class Line : ARControl { }
-    public class Shape : ARControl { }
-    public class Picture : ARControl { }
-    public class PageBreak : ARControl { }
+    public class Picture : ARControl
+    {
+        public System.IO.Stream ImageData { get; set; }
+        public Color LineColor { get; set; }
+        public SizeModes SizeMode { get; set; }
+    }
+
+    public enum SizeModes { Clip, Stretch, Zoom }
+
+    public enum BorderLineStyle { None, Solid, Dash, Dot }
+
+    public class Border
+    {
+        public BorderLineStyle BottomStyle { get; set; }
+        public BorderLineStyle LeftStyle { get; set; }
+        public BorderLineStyle RightStyle { get; set; }
+        public BorderLineStyle TopStyle { get; set; }
+    }
+
+    public class Line : ARControl
+    {
+        public float X1 { get; set; }
+        public float X2 { get; set; }
+        public float Y1 { get; set; }
+        public float Y2 { get; set; }
+        public float LineWeight { get; set; }
+    }
+
+    public class Shape : ARControl
+    {
+        public float RoundingRadius { get; set; }
+        public float LineWeight { get; set; }
+        public Border Border { get; } = new Border();
+    }
+
+    public class PageBreak : ARControl
+    {
+        public bool Enabled { get; set; } = true;
+    }
 
     public class SubReport : ARControl
     {
         public ActiveReport Report { get; set; }
+        public bool CloseBorder { get; set; }
+        public string ReportName { get; set; }
     }
 }
 
@@ -243,6 +340,7 @@ namespace DataDynamics.ActiveReports.Document
     public class Document
     {
         public List<Page> Pages { get; } = new List<Page> { new Page() };
+        public List<string> Bookmarks { get; } = new List<string>();
 
         internal Page CurrentPage { get { return Pages[Pages.Count - 1]; } }
 
@@ -297,4 +395,38 @@ namespace DataDynamics.ActiveReports.Export.Tiff
     {
         public CompressionScheme CompressionScheme { get; set; }
     }
+}
+
+namespace DataDynamics.ActiveReports.DataSources
+{
+    /// <summary>Design-time data source of a compiled template; GardeVan replaces it before Run.</summary>
+    public class XMLDataSource
+    {
+        public string FileURL { get; set; }
+        public string RecordsetPattern { get; set; }
+    }
+}
+
+namespace DDCssLib
+{
+    public class StyleSheetRule
+    {
+        public StyleSheetRule(string text, string name) : this(text, name, null) { }
+
+        public StyleSheetRule(string text, string name, string parent)
+        {
+            Text = text;
+            Name = name;
+            Parent = parent;
+        }
+
+        public string Text { get; }
+        public string Name { get; }
+        public string Parent { get; }
+    }
+}
+
+namespace DataDynamics.ActiveReports.Chart
+{
+    public class ChartControl : ARControl { }
 }
