@@ -163,7 +163,8 @@ namespace AlmeZo.GardeVan
                         }
 
                         // customization handlers with empty attributes are not written
-                        if (m_customizationHandlers[m_customizationHandlers.Count - 1].Name != string.Empty
+                        if (m_customizationHandlers.Count > 0
+                            && m_customizationHandlers[m_customizationHandlers.Count - 1].Name != string.Empty
                             && m_customizationHandlers[m_customizationHandlers.Count - 1].AssemblyName != string.Empty
                             && m_customizationHandlers[m_customizationHandlers.Count - 1].ClassName != string.Empty)
 
@@ -389,7 +390,8 @@ namespace AlmeZo.GardeVan
                         }
 
                         /** customization handlers' attribute values can't be empty **/
-                        if (m_customizationHandlers[m_customizationHandlers.Count - 1].Name != string.Empty
+                        if (m_customizationHandlers.Count > 0
+                             && m_customizationHandlers[m_customizationHandlers.Count - 1].Name != string.Empty
                              && m_customizationHandlers[m_customizationHandlers.Count - 1].AssemblyName != string.Empty
                              && m_customizationHandlers[m_customizationHandlers.Count - 1].ClassName != string.Empty)
                         {
