@@ -6,9 +6,6 @@ using System.Security.Permissions;
 using AlmeZo.InteropServices;
 using AlmeZo.Timers;
 
-using ServerAgent;
-using TransactionState = ServerAgent.TransactionState;
-using IServerTransaction = ServerAgent.IServerTransaction;
 using CONNECTDATA = System.Runtime.InteropServices.ComTypes.CONNECTDATA;
 
 

@@ -6,10 +6,6 @@ using System.Security.Permissions;
 using AlmeZo.InteropServices;
 using AlmeZo.Timers;
 
-using ServerAgent;
-using TransactionState = ServerAgent.TransactionState;
-using IServerTransaction = ServerAgent.IServerTransaction;
-using IClientTransaction = ServerAgent.IClientTransaction;
 
 
 using AlmeZo.Diagnostics;
@@ -39,6 +35,7 @@ namespace AlmeZo.Sip {
         Pass = 1,
         Replace = 2,
         Block = 3,
+        Ignore = 4,
     };
     [ComVisible(true)]
     [GuidAttribute("61935980-09E9-4072-8EB3-01E97F567B05")]

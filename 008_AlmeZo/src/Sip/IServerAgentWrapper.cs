@@ -1,8 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 
-using ServerAgent;
-using TransactionState = ServerAgent.TransactionState;
 
 using AlmeZo.Timers;
 

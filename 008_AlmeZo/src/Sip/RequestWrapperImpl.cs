@@ -1,5 +1,3 @@
-using AlmeZo.LogManage;
-using AlmeZo.SendReceiveEngine;   
 using AlmeZo.Sip;
 
 namespace AlmeZo.Sip
