@@ -1,5 +1,5 @@
 using System.IO;
-using System.Threading.Tasks;
+using System.Threading;
 using IMS_Notification;
 using Microsoft.Rtc.Collaboration;
 using Xunit;
@@ -47,7 +47,9 @@ namespace GardeVan.Tests
         public void DisconnectBeforeConnectReturnsAtOnce()
         {
             UCMAInstantMessagingCall call = new UCMAInstantMessagingCall(new UCMAPPEndPoint(null), "erin@example.com");
-            Assert.True(Task.Run(() => call.DisContectTORemoteUser()).Wait(5000));
+            Thread disconnect = new Thread(call.DisContectTORemoteUser);
+            disconnect.Start();
+            Assert.True(disconnect.Join(5000));
         }
     }
 }
