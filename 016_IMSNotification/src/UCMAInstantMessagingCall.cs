@@ -297,8 +297,16 @@ namespace IMS_Notification
             finally
             {
                 // Runs in finally so the composing indicator is reset whether or not the send
-                // succeeded.
-                _instantMessagingFlow.LocalComposingState = ComposingState.Idle;
+                // succeeded. A flow that the remote side has terminated refuses it, which must not
+                // keep the send event below from being set.
+                try
+                {
+                    _instantMessagingFlow.LocalComposingState = ComposingState.Idle;
+                }
+                catch (Exception exception)
+                {
+                    utilDebug.LogOpFail(exception.ToString(), "UCMAInstantMessagingCall.cs");
+                }
                 if (null != onExp)
                 {
 

@@ -161,9 +161,7 @@ namespace IMS_Notification
         {
             // The atomic increment makes only the first discovery build an endpoint, even when
             // settings events arrive on several threads.
-            Interlocked.Increment(ref _endpointsDiscovered);
-
-            if (_endpointsDiscovered > 1)
+            if (Interlocked.Increment(ref _endpointsDiscovered) > 1)
             {
                 // If the endpoint settings were discovered more then once then we do not need to create a new endpoint.
                 // The application endpoint settings that were found previously will be used which is fine.
@@ -173,7 +171,7 @@ namespace IMS_Notification
             try
             {
                 // Establishing continues in EndEndpointEstablish, which sets the init event. If
-                // the constructor or BeginEstablish throws, nothing sets that event.
+                // the constructor or BeginEstablish throws, the catch below sets it.
                 _applicationEndpoint = new ApplicationEndpoint(_serverCollabPlatform, args.ApplicationEndpointSettings); 
                 _applicationEndpoint.BeginEstablish(new AsyncCallback(EndEndpointEstablish), null);
             }
@@ -182,6 +180,7 @@ namespace IMS_Notification
                  WriteException(ex);
                  WriteErrorLine("_serverCollabPlatform.BeginStartup failed");
                  _applicationEndpoint = null;
+                 _endpointInitCompletedEvent.Set();
             }
         }
         // end new app endpoint settings discovered

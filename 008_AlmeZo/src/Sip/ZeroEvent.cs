@@ -21,18 +21,25 @@ namespace AlmeZo.Sip
         public void Increment()
         {
             // Only the 0 to 1 transition resets the event and only the 1 to 0 transition sets it;
-            // a Decrement without a matching Increment leaves the count negative.
-            if (1 == Interlocked.Increment(ref m_nRefCount)) 
+            // a Decrement without a matching Increment leaves the count negative. The lock keeps
+            // each count change and its Reset or Set together, so they cannot interleave.
+            lock (m_ZeroEvent)
             {
-                m_ZeroEvent.Reset();
+                if (1 == Interlocked.Increment(ref m_nRefCount)) 
+                {
+                    m_ZeroEvent.Reset();
+                }
             }
         }
 
         public void Decrement()
         {
-            if (0 == Interlocked.Decrement(ref m_nRefCount)) 
+            lock (m_ZeroEvent)
             {
-                m_ZeroEvent.Set();
+                if (0 == Interlocked.Decrement(ref m_nRefCount)) 
+                {
+                    m_ZeroEvent.Set();
+                }
             }
         }
 

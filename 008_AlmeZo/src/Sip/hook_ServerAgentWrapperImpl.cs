@@ -204,13 +204,15 @@ namespace AlmeZo.Sip
                             }
                         }
                     } // end of while(true)
-
-                    m_zeroEventForTasksCounter.Wait(-1); //等待所有处理线程结束，这样serverAgent就不会被释放
                 }
                 catch (Exception e)
                 {
                     utilDebug.LogException(e, "hook_ServerAgentWrapperImpl.cs");
                     throw;
+                }
+                finally
+                {
+                    m_zeroEventForTasksCounter.Wait(-1); //等待所有处理线程结束，这样serverAgent就不会被释放
                 }
             }
 
@@ -370,6 +372,7 @@ namespace AlmeZo.Sip
             {
                 RegistryKey appKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\AlmeZo\\IM Security\\CurrentVersion");
                 String currDir = (String) appKey.GetValue("HomeDir");
+                appKey.Close();
                 System.IO.Directory.SetCurrentDirectory(currDir);
             }
             catch (Exception ex)
