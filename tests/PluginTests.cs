@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using System.Xml.Linq;
 using AlmeZo.GardeVan;
 using Xunit;
@@ -9,11 +10,6 @@ namespace GardeVan.Tests
     /// <summary>Event-handler and customization plug-ins (tests/Plugin), and saving GardeVanCfg.</summary>
     public class PluginTests
     {
-        static PluginTests()
-        {
-            FormosaDebug.Instance.Init(Path.Combine(Run.NewDir(), "GardeVan.log"), true, true);
-        }
-
         private static void AddToConfig(string dir, XElement element)
         {
             string cfg = Path.Combine(dir, "GardeVanCfg.xml");
@@ -110,6 +106,16 @@ namespace GardeVan.Tests
             cfg.CustomizationHandlers.Add(new CustomizationHandlerDef("Stamp", "GardeVan.TestPlugin.dll", "StampHandler", true));
             cfg.Save();
             AssertSameSettings(cfg, new GardeVanCfg(file));
+        }
+
+        [Fact]
+        public void SettingsLoadAfterAHolderOfTheirLockEndedWithoutReleasingIt()
+        {
+            string file = Path.Combine(Run.Examples(), "GardeVanCfg.xml");
+            Thread holder = new Thread(() => new GlobalLocker(GlobalLockerNames.GardeVanCfg));
+            holder.Start();
+            holder.Join();
+            Assert.Equal(OptimizationType.speed, new GardeVanCfg(file).Optimization);
         }
 
         [Fact]

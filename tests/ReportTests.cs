@@ -1,7 +1,11 @@
 using System;
+using System.Collections;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Xml.Linq;
+using AlmeZo.GardeVan;
 using Xunit;
 
 namespace GardeVan.Tests
@@ -62,6 +66,40 @@ namespace GardeVan.Tests
             Assert.Equal(0, MakeReports(dir));
             Assert.Contains("Plums\n30", File.ReadAllText(Path.Combine(dir, "R1.PDF")));
             Assert.True(File.Exists(Path.Combine(dir, "R1Data.xmlBak.xml")));
+            Assert.True(File.Exists(Path.Combine(dir, "R1Data.xml")));
+        }
+
+        [Fact]
+        public void ABrokenDataFileFailsTheReport()
+        {
+            string dir = Run.Examples();
+            string data = Path.Combine(dir, "SalesData.xml");
+            string text = File.ReadAllText(data);
+            File.WriteAllText(data, text.Substring(0, text.IndexOf("<Sales><Product>Pears")));
+            Assert.Equal(1, MakeReports(dir));
+            Assert.Equal("FAIL", (string)Report(dir, "result.xml", "R1").Element("State"));
+        }
+
+        [Fact]
+        public void DataFilesAreReadInTheirXmlFormAndLeftClosed()
+        {
+            string dir = Run.Examples();
+            string data = Path.Combine(dir, "SalesData.xml");
+            File.WriteAllText(data, File.ReadAllText(data).Replace("xs:int", "xs:decimal").Replace("<Amount>12</Amount>", "<Amount>12.5</Amount>"));
+            AdoNetXml.ExtractTables(data, new ArrayList { "Sales" }, Path.Combine(dir, "Sales.ado.xml"));
+            using (File.Open(data, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                XmlDataReader reader = new XmlDataReader(data, "Sales");
+                reader.MoveNext();
+                Assert.Equal(12.5m, reader.Fields["Amount"]);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Theory]

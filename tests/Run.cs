@@ -10,6 +10,12 @@ namespace GardeVan.Tests
         public static readonly string Bin = Path.GetDirectoryName(typeof(Run).Assembly.Location);
         public static readonly string Repo = Path.GetFullPath(Path.Combine(Bin, ".."));
 
+        /// <summary>The tests that call GardeVan's classes in this process log into a folder of their own.</summary>
+        static Run()
+        {
+            FormosaDebug.Instance.Init(Path.Combine(NewDir(), "GardeVan.log"), true, true);
+        }
+
         public static string NewDir()
         {
             string dir = Path.Combine(Path.GetTempPath(), "gv-" + Guid.NewGuid().ToString("N"));

@@ -42,14 +42,17 @@ namespace GardeVan.Tests
                 "'SELECT product, amount FROM sales WHERE amount > m ORDER BY amount' LANGUAGE sql;");
         }
 
-        /// <summary>The example task with its data from one SQL statement, and R1's parameters.</summary>
-        private static string SqlTask(string statement, string commandType, string parameters, string connection = null)
+        /// <summary>
+        /// The example task with its data from one SQL statement (after the SQL elements in
+        /// <paramref name="before"/>), and R1's parameters.
+        /// </summary>
+        private static string SqlTask(string statement, string commandType, string parameters, string connection = null, string before = "")
         {
             string dir = Run.Examples();
             ReportTests.SetConfig(dir, "DebugLogLevel", "0");
             string meta = Path.Combine(dir, "Sales.xml");
             File.WriteAllText(meta, File.ReadAllText(meta)
-                .Replace("<Schema>", "<DataBank><SQL type=\"SQL92\" tblname=\"Sales\" command_type=\"" + commandType + "\">" + statement + "</SQL></DataBank><Schema>")
+                .Replace("<Schema>", "<DataBank>" + before + "<SQL type=\"SQL92\" tblname=\"Sales\" command_type=\"" + commandType + "\">" + statement + "</SQL></DataBank><Schema>")
                 .Replace("<Parameter name=\"Title\" />", "<Parameter name=\"Title\" /><Parameter name=\"DateFrom\" /><Parameter name=\"DateTo\" />"));
             string task = Path.Combine(dir, "task.xml");
             File.WriteAllText(task, File.ReadAllText(task)
@@ -73,6 +76,19 @@ namespace GardeVan.Tests
             Assert.Equal(topN == "2" ? "3,1,3,1" : "3,1,2,3,1,2", Sql("SELECT string_agg(uid, ',') FROM dbreportguid;").Trim());
         }
 
+        [Theory]
+        [InlineData("speed")]
+        [InlineData("size")]
+        public void EveryStatementKeepsItsOwnRowsAndClosesItsKeyConnection(string optimization)
+        {
+            string dir = SqlTask(Select + " ORDER BY amount DESC /* {ID_TOP_N} */ {PK=id}", "Text", "<ID_TOP_N>2</ID_TOP_N>",
+                Connection + ";Maximum Pool Size=2;Timeout=3", "<SQL type=\"SQL92\" tblname=\"Keys\" command_type=\"Text\">SELECT id FROM sales ORDER BY id {PK=id}</SQL>");
+            ReportTests.SetConfig(dir, "Optimization", optimization);
+            Assert.Equal(0, ReportTests.MakeReports(dir));
+            Assert.Contains("Fruit sales\nPlums\n30\nApples\n12\nEnd", File.ReadAllText(Path.Combine(dir, "R1.PDF")));
+            Assert.Equal("1,2,3,3,1,1,2,3,3,1", Sql("SELECT string_agg(uid, ',') FROM dbreportguid;").Trim());
+        }
+
         [Fact]
         public void DateFromAndDateToComeFromTheTaskParameters()
         {
@@ -82,10 +98,12 @@ namespace GardeVan.Tests
             Assert.Contains("Fruit sales\nPears\n7\nPlums\n30\nEnd", File.ReadAllText(Path.Combine(dir, "R1.PDF")));
         }
 
-        [Fact]
-        public void StoredProcedureIsCalledWithItsParameter()
+        [Theory]
+        [InlineData("{sales_over}{@MinAmount}")]
+        [InlineData("{sales_over}{@Unset}{@MinAmount}")]
+        public void StoredProcedureIsCalledWithItsParameter(string statement)
         {
-            string dir = SqlTask("{sales_over}{@MinAmount}", "StoredProcedure", "<MinAmount>10</MinAmount>");
+            string dir = SqlTask(statement, "StoredProcedure", "<MinAmount>10</MinAmount>");
             Assert.Equal(0, ReportTests.MakeReports(dir));
             Assert.Contains("Fruit sales\nApples\n12\nPlums\n30\nEnd", File.ReadAllText(Path.Combine(dir, "R1.PDF")));
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.Xml;
 
 namespace AlmeZo.GardeVan
@@ -166,6 +167,10 @@ namespace AlmeZo.GardeVan
 			foreach (string name in _fieldNames)
 				_fields[name] = null;
 
+			// An empty record element, such as a row whose columns are all null, has no children.
+			if (_xtr.IsEmptyElement)
+				return;
+
 			_xtr.Read();
 			while (!_xtr.EOF)
 			{
@@ -180,7 +185,7 @@ namespace AlmeZo.GardeVan
 				// A child element with no matching column is consumed but ignored, so its key
 				// keeps the null set above.
 				if (dc != null)
-					_fields[name] = Convert.ChangeType(value, dc.DataType);
+					_fields[name] = Convert.ChangeType(value, dc.DataType, CultureInfo.InvariantCulture);
 			}
 		}
 	}
@@ -196,28 +201,37 @@ namespace AlmeZo.GardeVan
 			xtr.XmlResolver = null;
 			xtr.WhitespaceHandling = WhitespaceHandling.None;
 
-			XmlTextWriter writer = new XmlTextWriter(targetXml, null);
-			writer.Formatting = Formatting.Indented;
-
-			xtr.ReadStartElement(AdoNetXmlRootElementName);
-			writer.WriteStartElement(AdoNetXmlRootElementName);
-
-			while (!xtr.EOF)
+			// Both files are closed on every path, an exception included.
+			XmlTextWriter writer = null;
+			try
 			{
-				// Unprefixed elements are tables and are filtered by name; prefixed ones, such as
-				// the schema, are copied as they are.
-				if (xtr.NodeType == XmlNodeType.Element && xtr.Prefix == String.Empty)
-				{
-					if (tableNames.Contains(xtr.Name))
-						writer.WriteNode(xtr, true);
-					else
-						xtr.Skip();
-				}
-				else
-					writer.WriteNode(xtr, true);
-			}
+				writer = new XmlTextWriter(targetXml, null);
+				writer.Formatting = Formatting.Indented;
 
-			writer.Close();
+				xtr.ReadStartElement(AdoNetXmlRootElementName);
+				writer.WriteStartElement(AdoNetXmlRootElementName);
+
+				while (!xtr.EOF)
+				{
+					// Unprefixed elements are tables and are filtered by name; prefixed ones, such as
+					// the schema, are copied as they are.
+					if (xtr.NodeType == XmlNodeType.Element && xtr.Prefix == String.Empty)
+					{
+						if (tableNames.Contains(xtr.Name))
+							writer.WriteNode(xtr, true);
+						else
+							xtr.Skip();
+					}
+					else
+						writer.WriteNode(xtr, true);
+				}
+			}
+			finally
+			{
+				if (writer != null)
+					writer.Close();
+				xtr.Close();
+			}
 		}
 	}
 }

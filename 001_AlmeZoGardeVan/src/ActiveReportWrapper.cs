@@ -132,13 +132,15 @@ namespace AlmeZo.GardeVan
 			_dataXml = null;
 			_dataSet = null;
 
-			// This list includes the caller's XML file passed to SetDataSource(string), so that
-			// file is deleted here too.
-			foreach (string file in _tmpFiles)
+			// Only the temporary files made here are listed; a subreport wrapper has none.
+			if ( _tmpFiles != null )
 			{
-				File.Delete(file);
+				foreach (string file in _tmpFiles)
+				{
+					File.Delete(file);
+				}
+				_tmpFiles = null;
 			}
-			_tmpFiles = null;
 
 			_dbgFunOut(_identation + "Close()");
 		}
@@ -159,9 +161,6 @@ namespace AlmeZo.GardeVan
 		public void SetDataSource(string dataXml)
 		{
 			_dbgFunIn(_identation + "SetDataSource(string)");
-
-			// Registering the caller's file as temporary means Close will delete it.
-			_tmpFiles.Add(dataXml);
 
 			DataSet ds = new DataSet();
 			ds.ReadXmlSchema(dataXml);
@@ -406,6 +405,10 @@ namespace AlmeZo.GardeVan
 				}
 				return (ActiveReport)Activator.CreateInstance(compiledARType);
 			}
+			catch (GardeVanImpException)
+			{
+				throw;
+			}
 			catch (TypeLoadException e)
 			{
 				throw new GardeVanImpException(ErrorCode.InvalidTemplate, e);
@@ -437,6 +440,7 @@ namespace AlmeZo.GardeVan
 				// fetched.
 				reader.XmlResolver = null;
 				rpt.LoadLayout((XmlReader)reader);
+				reader.Close();
 			}
 			catch (ThreadAbortException)
 			{
@@ -554,7 +558,7 @@ namespace AlmeZo.GardeVan
 					{
 						string fieldname = (string)table._fields[0];
 						string strErrorMsg = string.Format(ResReader.GetString(ErrorCode.DataMemberMissing.ToString()), fieldname, table._rptName);
-						throw new GardeVanImpException(ErrorCode.SchemaNotMatch, string.Format(ResReader.GetString(ErrorCode.SchemaNotMatch.ToString()), fieldname));
+						throw new GardeVanImpException(ErrorCode.SchemaNotMatch, strErrorMsg);
 					}
 				}
 				else if( ! dataSet.Tables.Contains(table._name) )
@@ -752,20 +756,25 @@ namespace AlmeZo.GardeVan
 				}
 
 				// Handlers are attached to every report in _reports, subreports included, and
-				// detached after Run so a later Run is not fed twice.
+				// detached after Run, even a failed one, so a later Run is not fed twice.
 				_HookEvent_DataInitialize();
 				_HookEvent_FetchData();
 
-				SnapShotProfile.Dump();
-				_rpt.Run();
-				SnapShotProfile.Dump();
-
-				if ( RemoveDrillDownLink )
+				try
 				{
-					_UnhookEvent_BeforePrint();
+					SnapShotProfile.Dump();
+					_rpt.Run();
+					SnapShotProfile.Dump();
 				}
-				_UnhookEvent_DataInitialize();
-				_UnhookEvent_FetchData();
+				finally
+				{
+					if ( RemoveDrillDownLink )
+					{
+						_UnhookEvent_BeforePrint();
+					}
+					_UnhookEvent_DataInitialize();
+					_UnhookEvent_FetchData();
+				}
 
 				_doc = _rpt.Document;
 

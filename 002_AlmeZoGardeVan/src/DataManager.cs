@@ -189,11 +189,10 @@ namespace AlmeZo.GardeVan
 		/// </summary>
 		public void InsertPKIntoTempDB(string strPKKey, int TopN, string TableName, DataSet ds)
 		{
+			OleDbConnection cnn = new OleDbConnection();
+			OleDbCommand cmd = new OleDbCommand();
 			try
 			{
-				OleDbConnection cnn = new OleDbConnection();
-				OleDbCommand cmd = new OleDbCommand();
-
 				string myConnectionStr = _ConnectionString;
 				cnn.ConnectionString = myConnectionStr;
 				cnn.Open();
@@ -216,6 +215,12 @@ namespace AlmeZo.GardeVan
 				dbg.DbgEpn(ex.Message.ToString());
 				throw;
 			}		
+			finally
+			{
+				cnn.Close();
+				cmd.Dispose();
+				cnn.Dispose();
+			}
 		}
 
 		/// <summary>
@@ -352,7 +357,8 @@ namespace AlmeZo.GardeVan
 				r = new Regex("{@(?<PMTR_NAME>[^{}]+)}");
 				MatchCollection oMC = r.Matches(SQLStmt);
 				// The array is sized to all matches, so each skipped name leaves a null slot at
-				// the end. Errors here are logged, and a partly built object is still returned.
+				// the end, which the caller does not add. Errors here are logged, and a partly
+				// built object is still returned.
 				returnSP._myParams = new OleDbParameter[oMC.Count];
 				int i=0;
 				foreach(Match om in oMC)
@@ -454,6 +460,7 @@ namespace AlmeZo.GardeVan
 					catch(Exception ex)
 					{
 						dbg.DbgEpn(ex.Message.ToString());
+						throw;
 					}
 				}
 					// Execuse Copy
@@ -560,7 +567,8 @@ namespace AlmeZo.GardeVan
 						dbg.DbgMsg("_myParams.Length= " + myStoreProcedureObj._myParams.Length.ToString());
 						for (int j=0;j<l;j++)
 						{
-							myCmd.Parameters.Add(myStoreProcedureObj._myParams[j]);
+							if (myStoreProcedureObj._myParams[j] != null)
+								myCmd.Parameters.Add(myStoreProcedureObj._myParams[j]);
 						}
 					}
 					else
@@ -597,7 +605,10 @@ namespace AlmeZo.GardeVan
 							myExport.SetExportPKToTempDB(_PKKeyName, _ConnectionString);
 						dbg.DbgUsr("using Size Mode: Output data to File.");
 						OleDbDataReader DTReader = myCmd.ExecuteReader();
-						if (_iTopN != 0)
+						// As in the speed path, only a statement holding the top-N placeholder is
+						// limited.
+						int iTopN=0;
+						if (IsTopNStmt(mySQLDef.SqlStmt, out iTopN) && iTopN != 0)
 						{
 							int oN=0;
 							// Read() is evaluated before the count check, so one extra row past
@@ -738,6 +749,9 @@ namespace AlmeZo.GardeVan
 
 			public void TurnOfPKKeyFlag()
 			{
+				// Each table opens its own key connection, so it is closed with the table.
+				if (_IsNeedExportKeyToDB)
+					_oleFXPROConnection.Close();
 				_IsNeedExportKeyToDB = false;
 			}
 			public void SetExportPKToTempDB(string strKeyName, string ConnectionStringValue)
@@ -768,9 +782,9 @@ namespace AlmeZo.GardeVan
 			{
 					if (Filename != null)
 					{
-						// Appends rather than overwrites, so a file left from an earlier run keeps
-						// its old content before the new document.
-						_wr = File.AppendText(Filename);
+						// Overwrites, so a file left from an earlier run holds only the new
+						// document.
+						_wr = File.CreateText(Filename);
 						_TextWriter = _wr;
 						_TextXMLWriter = new XmlTextWriter(_TextWriter);
 					}

@@ -21,13 +21,13 @@ namespace AlmeZo.GardeVan
         /// Each of these readings is 0 if the process query throws, so a failed read shows up as
         /// 0MB in the log.
         /// </summary>
-        internal static int WorkingSet
+        internal static long WorkingSet
         {
             get
             {
                 try
                 {
-                    return (int)Process.GetCurrentProcess().WorkingSet64;
+                    return Process.GetCurrentProcess().WorkingSet64;
                 }
                 catch (System.Exception)
                 {
@@ -35,13 +35,13 @@ namespace AlmeZo.GardeVan
                 }
             }
         }
-        internal static int PrivateMemorySize
+        internal static long PrivateMemorySize
         {
             get
             {
                 try
                 {
-                    return (int)Process.GetCurrentProcess().PrivateMemorySize64;
+                    return Process.GetCurrentProcess().PrivateMemorySize64;
                 }
                 catch (System.Exception)
                 {
@@ -49,13 +49,13 @@ namespace AlmeZo.GardeVan
                 }
             }
         }
-        internal static int VirtualMemorySize
+        internal static long VirtualMemorySize
         {
             get
             {
                 try
                 {
-                    return (int)Process.GetCurrentProcess().VirtualMemorySize64;
+                    return Process.GetCurrentProcess().VirtualMemorySize64;
                 }
                 catch (System.Exception)
                 {
@@ -69,26 +69,26 @@ namespace AlmeZo.GardeVan
     {
         private string m_sectionName = string.Empty;
 
-        private int m_memoryBeg = 0;
-        private int m_virtualBeg = 0;
-        private int m_privateBeg = 0;
+        private long m_memoryBeg = 0;
+        private long m_virtualBeg = 0;
+        private long m_privateBeg = 0;
         private DateTime m_timeBeg = new DateTime();
 
-        private int m_memoryEnd = 0;
-        private int m_virtualEnd = 0;
-        private int m_privateEnd = 0;
+        private long m_memoryEnd = 0;
+        private long m_virtualEnd = 0;
+        private long m_privateEnd = 0;
         private DateTime m_timeEnd = new DateTime();
 
-        private int m_memoryDiff = 0;
-        private int m_virtualDiff = 0;
-        private int m_privateDiff = 0;
+        private long m_memoryDiff = 0;
+        private long m_virtualDiff = 0;
+        private long m_privateDiff = 0;
         private TimeSpan m_timeDiff = new TimeSpan();
 
 
-        private int m_memoryPeak = 0;
-        private int m_virtualPeak = 0;
-        private int m_privatePeak = 0;
-        private bool m_bStop = false;
+        private long m_memoryPeak = 0;
+        private long m_virtualPeak = 0;
+        private long m_privatePeak = 0;
+        private volatile bool m_bStop = false;
 
         private FormosaDebug dbg = FormosaDebug.Instance;
 
@@ -120,6 +120,7 @@ namespace AlmeZo.GardeVan
 
                 // A background thread samples the peaks and does not keep the process alive. It
                 // runs until End sets m_bStop.
+                m_bStop = false;
                 System.Threading.ThreadStart job = new System.Threading.ThreadStart(GetPeak);
                 System.Threading.Thread thread = new System.Threading.Thread(job);
                 thread.IsBackground = true;

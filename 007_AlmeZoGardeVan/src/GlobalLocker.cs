@@ -25,9 +25,15 @@ namespace AlmeZo.GardeVan
             m = new Mutex(false, GlobalMutexName, out createdNew);
             if (m != null)
             {
-                // Blocks without timeout; if a prior holder exited without releasing, this throws
-                // AbandonedMutexException though ownership is then taken.
-                m.WaitOne();
+                // Blocks without timeout. If a prior holder exited without releasing, ownership
+                // is taken all the same, so this object holds the mutex and Dispose releases it.
+                try
+                {
+                    m.WaitOne();
+                }
+                catch (AbandonedMutexException)
+                {
+                }
             }
         }
         #region IDisposable Member

@@ -57,11 +57,11 @@ namespace ARTemplateShare
 				else
 					Detail.BackColor = Color.LightGray;
 				lblRanking.Text = _iRow.ToString(System.Globalization.CultureInfo.CurrentCulture);
-				int nCount = (int)txtViolation.Value;
+				int nCount = Convert.ToInt32(txtViolation.Value, System.Globalization.CultureInfo.CurrentCulture);
 
-				int nTotal = (int)txtTotal.Value;
+				int nTotal = Convert.ToInt32(txtTotal.Value, System.Globalization.CultureInfo.CurrentCulture);
 				// With a zero total the percentage shows 0 instead of dividing.
-				if ((int)txtTotal.Value == 0)//Divide by zero
+				if (nTotal == 0)//Divide by zero
 				{
 					txtPercentage.Value = 0;
 					return;

@@ -66,12 +66,12 @@ namespace ARTemplateShare
                 else
                     Detail.BackColor = Color.LightGray;
                 lblRanking.Text = _iRow.ToString(CultureInfo.CurrentCulture);
-                // These direct casts need both values to be boxed ints.
-                int nvl = (int)txtViolation.Value;
-                int ntl = (int)txtTotal.Value;
+                // Converted, not cast, so counts that arrive as text are read too.
+                int nvl = Convert.ToInt32(txtViolation.Value, CultureInfo.CurrentCulture);
+                int ntl = Convert.ToInt32(txtTotal.Value, CultureInfo.CurrentCulture);
                 // A zero total shows 0 instead of dividing; otherwise 3 violations of 12 gives
                 // 0.25.
-                if ((int)txtTotal.Value == 0)
+                if (ntl == 0)
                     txtPercentage.Value = 0;
                 else
                     txtPercentage.Value = (double)((double)nvl) / ((double)ntl);

@@ -81,8 +81,8 @@ namespace ARTemplateShare
             {
                 Detail.BackColor = (_iRow % 2) == 0 ? Color.Gainsboro : Color.LightGray;
                 lblRanking.Text = _iRow.ToString(CultureInfo.CurrentCulture);
-                int nTotal = (int)txtTotal.Value;
-                txtPercentage.Value = nTotal == 0 ? 0 : ((double)(int)txtViolation.Value) / nTotal;
+                int nTotal = Convert.ToInt32(txtTotal.Value, CultureInfo.CurrentCulture);
+                txtPercentage.Value = nTotal == 0 ? 0 : ((double)Convert.ToInt32(txtViolation.Value, CultureInfo.CurrentCulture)) / nTotal;
             }
             else
                 Detail.Visible = false;
