@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
@@ -89,6 +90,7 @@ namespace GardeVan.Tests
             cfg.EnableHeartBeat = true;
             cfg.GardeVanCancelable = true;
             cfg.EventHandler.Add("One.dll");
+            cfg.EventHandler = new ArrayList { "Two.dll" };
             cfg.Save(file);
             AssertSameSettings(cfg, new GardeVanCfg(file));
         }
@@ -103,6 +105,9 @@ namespace GardeVan.Tests
             cfg.Optimization = OptimizationType.size;
             cfg.GardeVanCancelable = true;
             cfg.EventHandler.Add("Two.dll");
+            cfg.Save();
+            AssertSameSettings(cfg, new GardeVanCfg(file));
+            cfg = new GardeVanCfg(file);
             cfg.CustomizationHandlers.Add(new CustomizationHandlerDef("Stamp", "GardeVan.TestPlugin.dll", "StampHandler", true));
             cfg.Save();
             AssertSameSettings(cfg, new GardeVanCfg(file));

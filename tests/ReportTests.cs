@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Xml;
 using System.Xml.Linq;
 using AlmeZo.GardeVan;
 using Xunit;
@@ -100,6 +101,21 @@ namespace GardeVan.Tests
             {
                 Thread.CurrentThread.CurrentCulture = culture;
             }
+        }
+
+        [Fact]
+        public void TaskFileIsSavedInPlaceAndReloaded()
+        {
+            string dir = Run.Examples();
+            string task = Path.Combine(dir, "task.xml");
+            ReportsConfig cfg = new ReportsConfig(task, GlobalLockerNames.OutXml);
+            EditR1(dir, r => r.Element("Parameters").Remove());
+            cfg.Save();
+            Assert.Equal("Fruit sales", (string)Report(dir, "task.xml", "R1").Element("Parameters").Element("Title"));
+            cfg.Compile();
+            Assert.Null(cfg[2]);
+            File.WriteAllText(task, "<GardeVan>");
+            Assert.Throws<XmlException>(() => cfg.Save());
         }
 
         [Theory]

@@ -1,4 +1,5 @@
 using System.IO;
+using AlmeZo.GardeVan;
 using Xunit;
 
 namespace GardeVan.Tests
@@ -27,6 +28,14 @@ namespace GardeVan.Tests
             Assert.Equal(1, Run.GardeVan(dir, "/input:missing.xml", "/outxml:out.xml"));
             Assert.Contains("ErrorCode: InvalidInputPath", Run.Log(dir));
             Assert.False(File.Exists(Path.Combine(dir, "out.xml")));
+        }
+
+        [Fact]
+        public void AssemblyVersionCheckReadsOnlyTheVersionsItNeeds()
+        {
+            Assert.True(EnvironmentCheck.CheckAssemblyVersion("Plugin, Version=1.0.0.0", "1, 0, 0, 1"));
+            Assert.True(EnvironmentCheck.CheckAssemblyVersion("Plugin, Version=1.0.0.0", null));
+            Assert.True(StringUtils.IsOutDated("9.3", "9.3.9500.10"));
         }
     }
 }

@@ -30,14 +30,14 @@ class DebugConsole
         {
             try
             {
-                StreamWriter sw = File.AppendText(_filePath);
-                // Line shape: "u" time, then process and thread ids right-aligned in 5 columns,
-                // then the message, e.g. "...Z[ 1234][   56]text".
-                sw.WriteLine(DateTime.Now.ToString("u", DateTimeFormatInfo.InvariantInfo) +
-                    "[" + String.Format("{0,5}", _idCurProcess.Id).ToString() +
-					"][" + String.Format("{0,5}", AppDomain.GetCurrentThreadId()).ToString() + "]" + message );
-
-                sw.Close();
+                using (StreamWriter sw = File.AppendText(_filePath))
+                {
+                    // Line shape: "u" time in UTC, then process and thread ids right-aligned in 5
+                    // columns, then the message, e.g. "...Z[ 1234][   56]text".
+                    sw.WriteLine(DateTime.UtcNow.ToString("u", DateTimeFormatInfo.InvariantInfo) +
+                        "[" + String.Format("{0,5}", _idCurProcess.Id).ToString() +
+					    "][" + String.Format("{0,5}", AppDomain.GetCurrentThreadId()).ToString() + "]" + message );
+                }
             }
             catch (System.IO.IOException)
             {

@@ -53,23 +53,27 @@ namespace AlmeZo.GardeVan
         }
 
         /// <summary>
-        /// Reads the file version from Location, so it relies on the loaded assembly having an
-        /// on-disk path.
+        /// Reads the file version from Location; as in Start, an assembly without a file location,
+        /// such as one loaded from bytes, is skipped.
         /// </summary>
         private static void _AssemblyLoadEventHandler(object sender, AssemblyLoadEventArgs args)
         {
+            if (args.LoadedAssembly.Location.Trim() == String.Empty)
+                return;
             string ver = FileVersionInfo.GetVersionInfo(args.LoadedAssembly.Location).FileVersion;
 				FormosaDebug.Instance.DbgImp("Loaded Assembly=" + args.LoadedAssembly.FullName + ", Path=" + args.LoadedAssembly.Location + ", FileVer=" + ver);
 				EnvironmentCheck.CheckAssemblyVersion(args.LoadedAssembly.FullName, ver);
         }
 
         /// <summary>
-        /// Every resolution failure is answered with this assembly, whatever name was requested.
+        /// A failed request for this assembly's name, of any version, is answered with this
+        /// assembly; any other name stays not found.
         /// </summary>
         private static Assembly _AssemblyResolveEventHandler(object sender, ResolveEventArgs args)
         {
             FormosaDebug.Instance.DbgImp("Resolving Assembly=" + args.Name);
-            return typeof(AssemblyMoniker).Assembly;
+            Assembly self = typeof(AssemblyMoniker).Assembly;
+            return new AssemblyName(args.Name).Name == self.GetName().Name ? self : null;
         }
     }
 }

@@ -104,6 +104,10 @@ namespace AlmeZo.GardeVan
         {
             string strDelimiter = ".";
 
+            // Only the report engine's version is read; other assemblies may have none.
+            if (CrystalDecisions_CrystalReports_Engine != assemblyName)
+                return;
+
             // First token of fileVersion
             int firstToken = Convert.ToInt32(StringUtils.GetFirstToken(fileVersion, strDelimiter.ToCharArray()));
 

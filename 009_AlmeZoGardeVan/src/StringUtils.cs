@@ -30,12 +30,12 @@ namespace AlmeZo.GardeVan
                 {
                     string[] verToken = ver.Split('.');
                     string[] baseToken = baseVer.Split('.');
-                    // The loop runs over the base's parts, so a version with fewer parts than the
-                    // base makes verToken[i] throw IndexOutOfRangeException.
+                    // The loop runs over the base's parts; a part missing from a shorter version
+                    // counts as 0, so "9.3" is "9.3.0.0".
                     for (int i = 0; i < baseToken.Length; i++)
                     {
                         // Non-numeric parts make Convert.ToInt32 throw FormatException.
-                        int verPart = Convert.ToInt32(verToken[i]);
+                        int verPart = i < verToken.Length ? Convert.ToInt32(verToken[i]) : 0;
                         int basePart = Convert.ToInt32(baseToken[i]);
                         if (verPart < basePart)
                         {

@@ -13,7 +13,7 @@ namespace AlmeZo.GardeVan
 	/// </summary>
 	public class ReportConfig
 	{
-		private string m_id;
+		private string m_id = string.Empty;
 		private Hashtable m_parameters;
 		private string m_configFile;
 		private ReportState m_state;
@@ -22,8 +22,8 @@ namespace AlmeZo.GardeVan
 		private DateTime m_issuedDate;
 		private DateTime m_finishedDate;
 
-		private string m_templateFile;
-		private string m_outputPath;
+		private string m_templateFile = string.Empty;
+		private string m_outputPath = string.Empty;
 
 		private FormosaDebug dbg = FormosaDebug.Instance;
 
@@ -246,11 +246,12 @@ namespace AlmeZo.GardeVan
 				if (curNode==null)
 					curNode=rptNode.InsertAfter(doc.CreateElement("Parameters"), parentNode);
 			
-				// Only parameter elements that already exist are updated. Each key must match a
-				// child element name under Parameters.
+				// Each key names a child element under Parameters; a missing one is appended.
 				foreach(DictionaryEntry param in m_parameters)
 				{
 					paramNode=curNode.SelectSingleNode((string) param.Key);
+					if (paramNode==null)
+						paramNode=curNode.AppendChild(doc.CreateElement((string) param.Key));
 					paramNode.InnerText=(string) param.Value;
 
 				}
@@ -375,6 +376,7 @@ namespace AlmeZo.GardeVan
 				//compile parameters
 				XmlNode paramRoot=rptNode.SelectSingleNode("Parameters");
 
+				m_parameters.Clear();
 				foreach(XmlNode paramNode in paramRoot.ChildNodes)
 				{
 					if (paramNode.NodeType==XmlNodeType.Element)

@@ -66,7 +66,9 @@ namespace AlmeZo.GardeVan
 
 					// With duplicate IDs, the table keeps the last report for each ID while the
 					// list keeps every one, so Count can be smaller than the number of entries the
-					// int indexer reaches.
+					// int indexer reaches. A second Compile replaces what the first one read.
+					m_reports.Clear();
+					m_seqRpts.Clear();
 					foreach(XmlNode rpt in list)
 					{
 						ReportConfig rptCfg=new ReportConfig();
@@ -146,6 +148,7 @@ namespace AlmeZo.GardeVan
 				catch(XmlException e)
 				{
 					Console.WriteLine(e.Message);				
+					throw;
 				}
 			}			
 

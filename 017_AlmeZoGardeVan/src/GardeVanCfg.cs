@@ -42,6 +42,7 @@ namespace AlmeZo.GardeVan
         private bool bSet_m_enableprofiling = false;
         private bool bSet_m_cfgValidation = false;
         private bool bSet_m_optimization = false;
+        private bool bSet_m_DbgLevel = false;
         /// <summary>
         /// These count the handlers read by Load. Save() appends only entries past these counts, so
         /// loaded items are not written a second time.
@@ -235,16 +236,17 @@ namespace AlmeZo.GardeVan
                         XmlNode tmpNode = null;
                         if (m_dbgLogFile != string.Empty)
                         {
-                            // DebugLogFile and DebugLogLevel are only overwritten, never created,
-                            // so the element must already be in the file.
+                            // DebugLogFile is only overwritten, never created, so the element must
+                            // already be in the file.
                             root.SelectSingleNode("//DebugLogFile").InnerText = m_dbgLogFile;
                         }
 
-                        // A level of 1 counts as unchanged. Setting LOG_ERR_WARN therefore leaves
-                        // a different level already in the file as it is.
-                        if (m_DbgLevel != 1)
+                        if (bSet_m_DbgLevel)
                         {
-                            root.SelectSingleNode("//DebugLogLevel").InnerText = m_DbgLevel.ToString();
+                            tmpNode = root.SelectSingleNode("//DebugLogLevel");
+                            if (tmpNode == null)
+                                tmpNode = root.AppendChild(doc.CreateElement("DebugLogLevel"));
+                            tmpNode.InnerText = m_DbgLevel.ToString();
                         }
 
                         if (bSet_m_heartBeat)
@@ -433,6 +435,7 @@ namespace AlmeZo.GardeVan
                 catch (XmlException xe)
                 {
                     Console.WriteLine(xe.Message);
+                    throw;
                 }
             }
             dbg.DbgMsg("End of saving " + m_filename + " ...");
@@ -467,6 +470,7 @@ namespace AlmeZo.GardeVan
             set
             {
                 // An unmapped value keeps the previous level and is only logged.
+                bSet_m_DbgLevel = true;
                 switch (value)
                 {
                     case LOGLEVEL.LL_FOR_ALL:
@@ -541,9 +545,9 @@ namespace AlmeZo.GardeVan
         {
             set
             {
-                // The setter appends the assigned value as one more entry instead of replacing the
-                // list. Save writes that entry's ToString text.
-                m_eventHandler.Add(value);
+                // The setter appends the entries of the assigned list instead of replacing the
+                // list, so Save() writes them after those that were loaded.
+                m_eventHandler.AddRange(value);
             }
             get { return m_eventHandler; }
         }
