@@ -31,7 +31,7 @@ namespace AlmeZo.GardeVan
 
 		private ArrayList _tmpFiles = null;
 		private string _dataXml = null;
-		private string _identation = new String(' ', 4);
+		private string _indentation = new String(' ', 4);
 		private DbgOut _dbgFunIn = new DbgOut(FormosaDebug.Instance.DbgFunIn);
 		private DbgOut _dbgFunOut = new DbgOut(FormosaDebug.Instance.DbgFunOut);
 		private DbgOut _dbgFal = new DbgOut(FormosaDebug.Instance.DbgFal);
@@ -68,7 +68,7 @@ namespace AlmeZo.GardeVan
 
 		public void Open(string templateName)
 		{
-			_dbgFunIn(_identation + "Open(" + templateName + ")");
+			_dbgFunIn(_indentation + "Open(" + templateName + ")");
 
 			// Every collection is recreated, so state from an earlier Open is discarded;
 			// _TraverseTemplate below relies on these being non-null.
@@ -94,12 +94,12 @@ namespace AlmeZo.GardeVan
 			// main report and, recursively, all subreports.
 			_TraverseTemplate(_rpt, null);
 
-			_dbgFunOut(_identation + "Open(" + templateName + ")");
+			_dbgFunOut(_indentation + "Open(" + templateName + ")");
 		}
 
 		public void Close()
 		{
-			_dbgFunIn(_identation + "Close()");
+			_dbgFunIn(_indentation + "Close()");
 			_StateTransition(EngineState.Closed);
 
 			if ( _parameters != null )
@@ -142,12 +142,12 @@ namespace AlmeZo.GardeVan
 				_tmpFiles = null;
 			}
 
-			_dbgFunOut(_identation + "Close()");
+			_dbgFunOut(_indentation + "Close()");
 		}
 
 		public void SetDataSource(DataSet dataSet)
 		{
-			_dbgFunIn(_identation + "SetDataSource(DataSet)");
+			_dbgFunIn(_indentation + "SetDataSource(DataSet)");
 			if ( _state != EngineState.Opened )
 			{
 				throw new GardeVanImpException(ErrorCode.InvalidCallingSequence);
@@ -155,23 +155,23 @@ namespace AlmeZo.GardeVan
 
 			_VerifyDataSource(dataSet);
 			_SetDataSource(dataSet);
-			_dbgFunOut(_identation + "SetDataSource(DataSet)");
+			_dbgFunOut(_indentation + "SetDataSource(DataSet)");
 		}
 
 		public void SetDataSource(string dataXml)
 		{
-			_dbgFunIn(_identation + "SetDataSource(string)");
+			_dbgFunIn(_indentation + "SetDataSource(string)");
 
 			DataSet ds = new DataSet();
 			ds.ReadXmlSchema(dataXml);
 			_VerifyDataSource(ds);
 			_SetDataSource(dataXml);
-			_dbgFunOut(_identation + "SetDataSource(string)");
+			_dbgFunOut(_indentation + "SetDataSource(string)");
 		}
 
 		public void ExportToDisk(ExportFormatType formatType, string fileName)
 		{
-			_dbgFunIn(_identation + "ExportToDisk(" + formatType + ", " + fileName + ")");
+			_dbgFunIn(_indentation + "ExportToDisk(" + formatType + ", " + fileName + ")");
 
 			if ( _state != EngineState.Opened && _state != EngineState.Rendered )
 			{
@@ -179,7 +179,7 @@ namespace AlmeZo.GardeVan
 			}
 
 			// ThreadAbortException and GardeVanImpException propagate unchanged; anything else is
-			// wrapped as ExportFailed with the original as inner exception.
+			// wrapped as ExportingFailed with the original as inner exception.
 			try
 			{
 				switch( formatType )
@@ -209,8 +209,8 @@ namespace AlmeZo.GardeVan
 						_ExportToMHT(fileName);
 						break;
 					default:
-						string strErrorCode2 = ResReader.GetString(ErrorCode.InvalidExportOptions.ToString());
-						throw new GardeVanImpException(ErrorCode.InvalidExportOptions, strErrorCode2);
+						string strErrorCode = ResReader.GetString(ErrorCode.InvalidExportOptions.ToString());
+						throw new GardeVanImpException(ErrorCode.InvalidExportOptions, strErrorCode);
 				}
 			}
 			catch ( ThreadAbortException )
@@ -226,7 +226,7 @@ namespace AlmeZo.GardeVan
 				throw new GardeVanImpException(ErrorCode.ExportingFailed, ex);
 			}
 
-			_dbgFunOut(_identation + "ExportToDisk(" + formatType + ", " + fileName + ")");
+			_dbgFunOut(_indentation + "ExportToDisk(" + formatType + ", " + fileName + ")");
 		}
 
 		/// <summary>
@@ -236,7 +236,7 @@ namespace AlmeZo.GardeVan
 		/// </summary>
 		public IReportWrapper OpenSubReport(string subReportName)
 		{
-			_dbgFunIn(_identation + "OpenSubReport(" + subReportName + ")");
+			_dbgFunIn(_indentation + "OpenSubReport(" + subReportName + ")");
 
 			foreach( Section sec in _rpt.Sections )
 			{
@@ -250,7 +250,7 @@ namespace AlmeZo.GardeVan
 						subRpt._isSubreport = true;
 						subRpt._state = EngineState.Opened;
 
-						_dbgFunOut(_identation + "OpenSubReport(" + subReportName + ")");
+						_dbgFunOut(_indentation + "OpenSubReport(" + subReportName + ")");
 						return subRpt;
 					}
 				}
@@ -322,7 +322,7 @@ namespace AlmeZo.GardeVan
 
 		/// <summary>
 		/// Allowed moves are Inited to Opened, Opened to Rendered or Closed, Rendered to Closed,
-		/// and Closed to Opened; every other pair throws UnknownState, so a wrapper can be reopened
+		/// and Closed to Opened; every other pair throws InvalidCallingSequence, so a wrapper can be reopened
 		/// only after Close.
 		/// </summary>
 		private void _StateTransition(EngineState state)
@@ -395,10 +395,10 @@ namespace AlmeZo.GardeVan
 		/// </summary>
 		private ActiveReport _LoadCompiledTemplateFile(string compiledTemplateFile)
 		{
-			Assembly ass = Assembly.LoadFrom(compiledTemplateFile);
+			Assembly assembly = Assembly.LoadFrom(compiledTemplateFile);
 			try
 			{
-				Type compiledARType = ass.GetType("ARTemplate.Main", true, false);
+				Type compiledARType = assembly.GetType("ARTemplate.Main", true, false);
 				if (compiledARType.BaseType.FullName!="DataDynamics.ActiveReports.ActiveReport")
 				{
 					throw new GardeVanImpException(ErrorCode.InvalidTemplate);
@@ -439,7 +439,7 @@ namespace AlmeZo.GardeVan
 				// With no resolver, external DTDs and entities referenced by the layout are not
 				// fetched.
 				reader.XmlResolver = null;
-				rpt.LoadLayout((XmlReader)reader);
+				rpt.LoadLayout(reader);
 				reader.Close();
 			}
 			catch (ThreadAbortException)
@@ -518,7 +518,7 @@ namespace AlmeZo.GardeVan
 							{
 								_onDemandSubReports.Add(ctrl);
 							}
-							_TraverseTemplate(((SubReport)ctrl).Report, ((SubReport)ctrl).Name);
+							_TraverseTemplate(subRpt.Report, subRpt.Name);
 							break;
 						case ElementType_Label:
 						case ElementType_TextBox:
@@ -683,7 +683,7 @@ namespace AlmeZo.GardeVan
 			{
 				string parameter = ctrl.Tag.ToString().Substring(ARParamPrefix.Length);
 				// Every parameter control needs a value; a missing key stops rendering with
-				// RequireParameter.
+				// ParameterMissing.
 				if ( ! _parameters.Contains(parameter) )
 				{
 					throw new GardeVanImpException(ErrorCode.ParameterMissing, string.Format(ResReader.GetString(ErrorCode.ParameterMissing.ToString()), parameter));
