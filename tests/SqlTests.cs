@@ -34,7 +34,7 @@ namespace GardeVan.Tests
 
         public SqlTests()
         {
-            Sql(File.ReadAllText(Path.Combine(Run.Repo, "002_AlmeZoGardeVan", "dbreportguid.sql")) +
+            Sql(File.ReadAllText(Path.Combine(Run.Repo, "AlmeZo.GardeVan", "dbreportguid.sql")) +
                 "TRUNCATE dbreportguid; DROP TABLE IF EXISTS sales; DROP FUNCTION IF EXISTS sales_over(int);" +
                 "CREATE TABLE sales (id int, product text, amount int, day timestamp);" +
                 "INSERT INTO sales VALUES (1,'Apples',12,'2026-12-01'),(2,'Pears',7,'2026-12-02'),(3,'Plums',30,'2026-12-03');" +

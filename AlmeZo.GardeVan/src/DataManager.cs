@@ -32,8 +32,8 @@ namespace AlmeZo.GardeVan
 		/// Yields for example "top 10" when ID_TOP_N is 10; the configured text is used, not the
 		/// parsed number.
 		/// </summary>
-		private readonly string ID_TOP_N_FORMATING = "top {0}";
-		private readonly string ID_GROUP_BY_FORMATING = "group by {0}";
+		private readonly string ID_TOP_N_FORMATTING = "top {0}";
+		private readonly string ID_GROUP_BY_FORMATTING = "group by {0}";
 		
 
 		private string _ConnectionString;
@@ -97,14 +97,14 @@ namespace AlmeZo.GardeVan
 		/// integer. A parse failure and a negative value both surface as the same
 		/// negative-parameter error.
 		/// </summary>
-		public DataManager(string Dsn, string encrytPassword, MetaWrapper myMetaObj, ReportConfig myConfig)
+		public DataManager(string Dsn, string encryptPassword, MetaWrapper myMetaObj, ReportConfig myConfig)
 		{
 			StringBuilder sb1 = new StringBuilder(1024, 2048);
 			StringBuilder sb2 = new StringBuilder(1024, 2048);
 			sb1.Append(Dsn);
-			sb2.Append(encrytPassword);
+			sb2.Append(encryptPassword);
 			string myDsn = sb1.ToString();
-			string myEncrytPassword = sb2.ToString();
+			string myEncryptPassword = sb2.ToString();
 
 			_StartDMTime = DateTime.Now;
 			dbg.DbgUsr("Data Manager Start.");
@@ -141,7 +141,7 @@ namespace AlmeZo.GardeVan
 			}
 			catch(Exception ex)
 			{
-				dbg.DbgEpn("ID_TOP_N Numerical transfer error: " + ex.Message.ToString());
+				dbg.DbgEpn("ID_TOP_N Numerical transfer error: " + ex.Message);
 				dbg.DbgEpn("Generate Report Stop!");
 				ErrorCode result = ErrorCode.InvalidParameterValue;
 				string myError = ResReader.GetString(result.ToString());
@@ -193,8 +193,7 @@ namespace AlmeZo.GardeVan
 			OleDbCommand cmd = new OleDbCommand();
 			try
 			{
-				string myConnectionStr = _ConnectionString;
-				cnn.ConnectionString = myConnectionStr;
+				cnn.ConnectionString = _ConnectionString;
 				cnn.Open();
 				int TableSize = ds.Tables[TableName].Rows.Count;
 				for (int i=0; i< TableSize; i++)
@@ -212,7 +211,7 @@ namespace AlmeZo.GardeVan
 			}
 			catch(Exception ex)
 			{
-				dbg.DbgEpn(ex.Message.ToString());
+				dbg.DbgEpn(ex.Message);
 				throw;
 			}		
 			finally
@@ -299,7 +298,7 @@ namespace AlmeZo.GardeVan
 			catch(Exception ex)
 			{
 				dbg.DbgEpn("No DateFrom Tag, pls check your configuration.");
-				dbg.DbgEpn(ex.Message.ToString());
+				dbg.DbgEpn(ex.Message);
 				throw;
 			}
 		}
@@ -317,7 +316,7 @@ namespace AlmeZo.GardeVan
 			{
 				// Client want define TopN statement iTopN.
 				// let replace inside define "ID_TOP_N" as iTopN expression in SQL Stmt
-				SQLStatement = SQLStatement.Replace(ID_TOP_N, String.Format(ID_TOP_N_FORMATING, _TopN));
+				SQLStatement = SQLStatement.Replace(ID_TOP_N, String.Format(ID_TOP_N_FORMATTING, _TopN));
 			}
 			else
 				// Client don't define ID_TOP_N in SQL Stmt
@@ -332,7 +331,7 @@ namespace AlmeZo.GardeVan
 			// The group-by field is never assigned in this class, so the clause is formatted with
 			// an empty value.
 			if (m.Success)
-				SQLStatement = SQLStatement.Replace(ID_GROUP_BY, String.Format(ID_GROUP_BY_FORMATING, _GroupByWho));
+				SQLStatement = SQLStatement.Replace(ID_GROUP_BY, String.Format(ID_GROUP_BY_FORMATTING, _GroupByWho));
 			else
 				SQLStatement = SQLStatement.Replace(ID_GROUP_BY, "");		
 		}
@@ -350,7 +349,7 @@ namespace AlmeZo.GardeVan
 			 
 				if (m.Success)
 				{
-					returnSP.StoreProcedureName = m.Groups["SP_NAME"].Value.ToString();
+					returnSP.StoreProcedureName = m.Groups["SP_NAME"].Value;
 				}
 			
 				// get StoredProcedure in-param.
@@ -365,11 +364,11 @@ namespace AlmeZo.GardeVan
 				{
 					if (om.Success)
 					{
-						PMTR_NAME=om.Groups["PMTR_NAME"].Value.ToString();
-						dbg.DbgMsg(om.Value.ToString());
+						PMTR_NAME=om.Groups["PMTR_NAME"].Value;
+						dbg.DbgMsg(om.Value);
 						if (!_myConfig.Parameters.Contains(PMTR_NAME))
 						{
-							dbg.DbgFal("No Parameter:" + om.Value.ToString() + "Exist, pls check your Config.xml.");
+							dbg.DbgFal("No Parameter:" + om.Value + "Exist, pls check your Config.xml.");
 						}
 						else
 						{
@@ -382,7 +381,7 @@ namespace AlmeZo.GardeVan
 			}
 			catch(Exception e)
 			{
-				dbg.DbgEpn(e.Message.ToString());
+				dbg.DbgEpn(e.Message);
 			}
 			finally
 			{
@@ -396,7 +395,7 @@ namespace AlmeZo.GardeVan
 			// the final brace token in the statement.
 			Regex r = new Regex("{PK=(?<PKEY>.+)}");
 			Match m = r.Match(SQLStatement);
-			strPKEY = m.Groups["PKEY"].Value.ToString();
+			strPKEY = m.Groups["PKEY"].Value;
 			return m.Success;
 		}
 
@@ -428,8 +427,8 @@ namespace AlmeZo.GardeVan
 
 			if (m.Success)
 			{
-				provider = m.Groups["Provider"].Value.ToString();
-				DataSrc = m.Groups["DataSrc"].Value.ToString();
+				provider = m.Groups["Provider"].Value;
+				DataSrc = m.Groups["DataSrc"].Value;
 				if (provider == "XMLDATA")
 					ret = true;
 				else
@@ -459,7 +458,7 @@ namespace AlmeZo.GardeVan
 					}
 					catch(Exception ex)
 					{
-						dbg.DbgEpn(ex.Message.ToString());
+						dbg.DbgEpn(ex.Message);
 						throw;
 					}
 				}
@@ -488,15 +487,13 @@ namespace AlmeZo.GardeVan
 			// Zero disables the command timeout, so long report queries can run indefinitely.
 			myCmd.CommandTimeout = 0; // no timeout.
 			
-			string myConnectionStr = "";
 			try
 			{
 				// Prepare Connection to Query.
 				DateTime F1 = DateTime.Now;
 				
-				myConnectionStr = _ConnectionString;
 				myCmd.Connection = cnn;
-				cnn.ConnectionString = myConnectionStr;
+				cnn.ConnectionString = _ConnectionString;
 				cnn.Open();
 				
 
@@ -533,7 +530,7 @@ namespace AlmeZo.GardeVan
 			try
 			{
 				// Prepare DataSet.
-				dbg.DbgXml("Before Set:DataSet Schema:" + ds.GetXmlSchema().ToString());
+				dbg.DbgXml("Before Set:DataSet Schema:" + ds.GetXmlSchema());
 
 				// Created in both modes; with a null file name, no writer is opened and it must
 				// not be used.
@@ -550,7 +547,6 @@ namespace AlmeZo.GardeVan
 				{
 					string SQLStmt = mySQLDef.SqlStmt;
 					dbg.DbgSql("SQL Stmt:(Before Parse)" + SQLStmt);
-					DateTime F2 = DateTime.Now;
 
 					// Parameters from the previous stored procedure would otherwise carry over to
 					// the next command.
@@ -637,7 +633,7 @@ namespace AlmeZo.GardeVan
 						}
 						
 						DTReader.Close();
-						myExport.TurnOfPKKeyFlag();
+						myExport.TurnOffPKKeyFlag();
 					}
 					else
 					{
@@ -677,10 +673,10 @@ namespace AlmeZo.GardeVan
 				{
 					myExport.End();
 				}
-				dbg.DbgXml("DataSet Schema:" + ds.GetXmlSchema().ToString());
+				dbg.DbgXml("DataSet Schema:" + ds.GetXmlSchema());
 				dbg.DbgUsr("Data Manager Stop.");
-				TimeSpan CostTimeTAP = (DateTime.Now - _StartDMTime);
-				dbg.DbgSec("End Time" + DateTime.Now.ToString()  + "Total Used(milliseconds):" + CostTimeTAP.TotalMilliseconds.ToString());
+				TimeSpan totalTime = (DateTime.Now - _StartDMTime);
+				dbg.DbgSec("End Time" + DateTime.Now.ToString()  + "Total Used(milliseconds):" + totalTime.TotalMilliseconds.ToString());
 			}
 			catch(OleDbException myOE)
 			{
@@ -716,13 +712,12 @@ namespace AlmeZo.GardeVan
 		}
 		private void PrepareDSAdtor_FillError(object sender, FillErrorEventArgs e)
 		{
-			int ColumnWithError = 0;
-			ColumnWithError = e.Values.Length ;
+			int ColumnWithError = e.Values.Length;
 			dbg.DbgFal("The Error Count:" + ColumnWithError);
-			dbg.DbgFal(e.Errors.Message.ToString());
+			dbg.DbgFal(e.Errors.Message);
 			dbg.DbgFal("The error happen on Fill data.");
 			dbg.DbgFal("The error Data Source: ");
-			dbg.DbgFal(e.Errors.Message.ToString());
+			dbg.DbgFal(e.Errors.Message);
 		}
 		/// <summary>
 		/// Writes rows as XML elements under a "GardeVan" root that starts with the raw schema. It
@@ -734,7 +729,7 @@ namespace AlmeZo.GardeVan
 			private TextWriter _TextWriter;
 			private XmlTextWriter _TextXMLWriter;
 			private string _schemaString;
-			private string _TablName;
+			private string _TableName;
 			private string _KeyName;
 
 			private OleDbConnection _oleFXPROConnection;
@@ -747,7 +742,7 @@ namespace AlmeZo.GardeVan
 			private bool _IsNeedExportKeyToDB = false;
 			private string _ConnectionString = null;
 
-			public void TurnOfPKKeyFlag()
+			public void TurnOffPKKeyFlag()
 			{
 				// Each table opens its own key connection, so it is closed with the table.
 				if (_IsNeedExportKeyToDB)
@@ -764,19 +759,18 @@ namespace AlmeZo.GardeVan
 					_oleFXPROConnection = new OleDbConnection();
 					_oleQueryDBCommand = new OleDbCommand();
 
-					string myConnectionStr = _ConnectionString;
-					_oleFXPROConnection.ConnectionString = myConnectionStr;
+					_oleFXPROConnection.ConnectionString = _ConnectionString;
 					_oleFXPROConnection.Open();
 				}
 				catch(Exception ex)
 				{
-					dbg.DbgEpn(ex.Message.ToString());
+					dbg.DbgEpn(ex.Message);
 					throw;
 				}
 			}
 			public void SetTableName(string TableName)
 			{
-				_TablName = TableName;
+				_TableName = TableName;
 			}
 			public ExportQueryResultToDiskCB(string Filename)
 			{
@@ -808,7 +802,7 @@ namespace AlmeZo.GardeVan
 				}
 				catch(Exception ex)
 				{
-					dbg.DbgEpn(ex.Message.ToString());
+					dbg.DbgEpn(ex.Message);
 					throw;
 				}
 			}
@@ -825,7 +819,7 @@ namespace AlmeZo.GardeVan
 				}
 				catch(Exception e)
 				{
-					dbg.DbgEpn(e.Message.ToString());
+					dbg.DbgEpn(e.Message);
 				}
 			}
 			public void Operate(ref OleDbDataReader DT_Reader)
@@ -837,7 +831,7 @@ namespace AlmeZo.GardeVan
 
 				try
 				{
-					_TextXMLWriter.WriteStartElement(_TablName);
+					_TextXMLWriter.WriteStartElement(_TableName);
 					int FieldCount=DT_Reader.FieldCount;
 					for(int i=0; i<FieldCount;i++)
 					{
@@ -871,7 +865,7 @@ namespace AlmeZo.GardeVan
 				}
 				catch(Exception e)
 				{
-					dbg.DbgEpn(e.Message.ToString());
+					dbg.DbgEpn(e.Message);
 					throw;
 				}
 
@@ -892,7 +886,7 @@ namespace AlmeZo.GardeVan
 				}
 				catch(Exception ex)
 				{
-					dbg.DbgEpn(ex.Message.ToString());
+					dbg.DbgEpn(ex.Message);
 					throw;
 				}
 			}
