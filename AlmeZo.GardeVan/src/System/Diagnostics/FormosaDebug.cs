@@ -246,7 +246,7 @@ namespace System.Diagnostics
         }
         #endregion
 
-        #region Public properities
+        #region Public properties
         /// <summary>
         /// Only the four named levels are accepted; any other combination of type bits throws, so
         /// custom masks cannot be set.

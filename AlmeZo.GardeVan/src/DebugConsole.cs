@@ -35,8 +35,8 @@ class DebugConsole
                     // Line shape: "u" time in UTC, then process and thread ids right-aligned in 5
                     // columns, then the message, e.g. "...Z[ 1234][   56]text".
                     sw.WriteLine(DateTime.UtcNow.ToString("u", DateTimeFormatInfo.InvariantInfo) +
-                        "[" + String.Format("{0,5}", _idCurProcess.Id).ToString() +
-					    "][" + String.Format("{0,5}", AppDomain.GetCurrentThreadId()).ToString() + "]" + message );
+                        "[" + String.Format("{0,5}", _idCurProcess.Id) +
+					    "][" + String.Format("{0,5}", AppDomain.GetCurrentThreadId()) + "]" + message );
                 }
             }
             catch (System.IO.IOException)
