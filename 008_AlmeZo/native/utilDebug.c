@@ -1,5 +1,6 @@
-/* utilDebug: the native log writer that utilDebug.cs (008 and 004) calls. Each call appends one
-   line to utilDebug.log in the current folder: time, category, location, message. */
+/* utilDebug: the native log writer that utilDebug.cs of AlmeZo.dll and of AlmeZo.Diagnostics.dll
+   calls. Each call appends one line to utilDebug.log in the current folder: time, category,
+   location, message. */
 #include <stdio.h>
 #include <string.h>
 #include <time.h>
