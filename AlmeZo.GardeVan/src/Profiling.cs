@@ -114,9 +114,9 @@ namespace AlmeZo.GardeVan
                 m_timeBeg = DateTime.Now;
 
 
-                string strSataae = "Begin of " + m_sectionName + ". " + Profiling.MemUsageFmt;
+                string strFormat = "Begin of " + m_sectionName + ". " + Profiling.MemUsageFmt;
 
-                dbg.DbgSec(string.Format(strSataae, m_memoryBeg, m_virtualBeg, m_privateBeg));
+                dbg.DbgSec(string.Format(strFormat, m_memoryBeg, m_virtualBeg, m_privateBeg));
 
                 // A background thread samples the peaks and does not keep the process alive. It
                 // runs until End sets m_bStop.
@@ -145,8 +145,8 @@ namespace AlmeZo.GardeVan
                 // later.
                 m_bStop = true;
 
-                string strSataae = "End of " + m_sectionName + ". " + Profiling.MemUsageFmt;
-                dbg.DbgSec(string.Format(strSataae, m_memoryEnd, m_virtualEnd, m_privateEnd));
+                string strFormat = "End of " + m_sectionName + ". " + Profiling.MemUsageFmt;
+                dbg.DbgSec(string.Format(strFormat, m_memoryEnd, m_virtualEnd, m_privateEnd));
 
 
                 // A difference is negative when the section ends with less memory in use than it
@@ -156,15 +156,15 @@ namespace AlmeZo.GardeVan
                 m_privateDiff = m_privateEnd - m_privateBeg;
                 m_timeDiff = m_timeEnd.Subtract(m_timeBeg);
 
-                strSataae = "Diff of " + m_sectionName + ". " + Profiling.MemUsageFmt;
-                dbg.DbgSec(string.Format(strSataae, m_memoryDiff, m_virtualDiff, m_privateDiff) + 
+                strFormat = "Diff of " + m_sectionName + ". " + Profiling.MemUsageFmt;
+                dbg.DbgSec(string.Format(strFormat, m_memoryDiff, m_virtualDiff, m_privateDiff) + 
                     string.Format(". " + Profiling.TimeUsageFmt, m_timeDiff.TotalMilliseconds));
 
                 // The sampler polls only once a second, so fold in the end readings as well.
                 FinalPeak();
 
-                strSataae = "Peak of " + m_sectionName + ". " + Profiling.MemUsageFmt;
-                dbg.DbgSec(string.Format(strSataae, m_memoryPeak, m_virtualPeak, m_privatePeak));
+                strFormat = "Peak of " + m_sectionName + ". " + Profiling.MemUsageFmt;
+                dbg.DbgSec(string.Format(strFormat, m_memoryPeak, m_virtualPeak, m_privatePeak));
             }
 
         }
@@ -200,9 +200,7 @@ namespace AlmeZo.GardeVan
                 GC.Collect();
                 GC.WaitForPendingFinalizers();
                 FormosaDebug dbg = FormosaDebug.Instance;
-                // Same layout as Profiling.MemUsageFmt, with values shown in millions of bytes.
-                string str = "WorkingSet({0:#,##0,,}MB). VirtualMem({1:#,##0,,}MB). PrivateMem({2:#,##0,,}MB)";
-                dbg.DbgSec(string.Format(str, Profiling.WorkingSet, Profiling.VirtualMemorySize, Profiling.PrivateMemorySize));
+                dbg.DbgSec(string.Format(Profiling.MemUsageFmt, Profiling.WorkingSet, Profiling.VirtualMemorySize, Profiling.PrivateMemorySize));
             }
         }
     }
