@@ -12,7 +12,7 @@ namespace AlmeZo.GardeVan
         /// <summary>
         /// The global mutex, created in the constructor
         /// </summary>
-        private Mutex m = null;
+        private Mutex m_mutex = null;
 
         /// <summary>
         /// In the initialization of this object, you will only want to
@@ -22,14 +22,14 @@ namespace AlmeZo.GardeVan
         public GlobalLocker(string GlobalMutexName)
         {
             bool createdNew = false;
-            m = new Mutex(false, GlobalMutexName, out createdNew);
-            if (m != null)
+            m_mutex = new Mutex(false, GlobalMutexName, out createdNew);
+            if (m_mutex != null)
             {
                 // Blocks without timeout. If a prior holder exited without releasing, ownership
                 // is taken all the same, so this object holds the mutex and Dispose releases it.
                 try
                 {
-                    m.WaitOne();
+                    m_mutex.WaitOne();
                 }
                 catch (AbandonedMutexException)
                 {
@@ -50,12 +50,12 @@ namespace AlmeZo.GardeVan
         {
             // Only explicit disposal releases: ReleaseMutex throws unless called on the owning
             // thread, which the finalizer thread never is.
-            if (m != null && disposing == true)
+            if (m_mutex != null && disposing == true)
             {
-                m.ReleaseMutex();
-                m.Close();
+                m_mutex.ReleaseMutex();
+                m_mutex.Close();
                 // Makes a repeated Dispose do nothing.
-                m = null;
+                m_mutex = null;
             }
         }
         #endregion

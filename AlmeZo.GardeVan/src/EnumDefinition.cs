@@ -14,7 +14,7 @@ namespace AlmeZo.GardeVan
     }   
     #endregion
 
-    #region ReportEngineFlag
+    #region ReportGeneratorType
     /// <summary>
     /// Selects which report engine implementation a factory should create.
     /// </summary>
