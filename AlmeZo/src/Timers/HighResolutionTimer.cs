@@ -14,7 +14,7 @@ namespace AlmeZo.Timers
     {
         #region Member variable
 
-        static private long Frequence;
+        static private long Frequency;
         private long m_Counters;
         private long m_LastCounter;
 
@@ -33,7 +33,7 @@ namespace AlmeZo.Timers
         {
             // The frequency is read once per process and shared by every timer, then used as the
             // divisor in Interval.
-            QueryPerformanceFrequency(ref Frequence);
+            QueryPerformanceFrequency(ref Frequency);
         }
 
         public HighResolutionTimer()
@@ -71,13 +71,13 @@ namespace AlmeZo.Timers
             {
                 // Time that elapses while the timer is running is not counted until Stop is
                 // called.
-                return (double)m_Counters / (double)Frequence;
+                return (double)m_Counters / (double)Frequency;
             }
             set
             {
                 // Setting the interval converts seconds back to ticks, truncating any fraction of
                 // a tick.
-                m_Counters = (long)(value * Frequence);
+                m_Counters = (long)(value * Frequency);
             }
         }
         #endregion ITimer methods

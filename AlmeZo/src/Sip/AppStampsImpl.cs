@@ -170,14 +170,14 @@ namespace AlmeZo.Sip {
 				if (null != value) {
 					// A pair whose key or value holds "-" splits into more than two parts and is
 					// dropped, as are parts without "-". Null leaves the stamps as they are.
-					String[] sArray1 = value.Split(new char[] { '+' });
-					for (int i = 0; i < sArray1.Length; ++i) {
-						String[] sArray2 = sArray1[i].Split(new char[] { '-' });
+					String[] sPairs = value.Split(new char[] { '+' });
+					for (int i = 0; i < sPairs.Length; ++i) {
+						String[] sKeyValue = sPairs[i].Split(new char[] { '-' });
 
-						if (2 == sArray2.Length) {
+						if (2 == sKeyValue.Length) {
 							// Add, not Set: existing stamps are kept and a repeated key gains a
 							// second value.
-							m_Stamps.Add(sArray2[0], sArray2[1]);
+							m_Stamps.Add(sKeyValue[0], sKeyValue[1]);
 						}
 					}
 				}

@@ -196,7 +196,7 @@ namespace AlmeZo.Sip
                         {
                             // 说明：其他的events索引，从0开始。
                             bool bExit = false;
-                            m_Parent.OnCustomeEvent (nIndex, m_CustomParam, ref bExit);
+                            m_Parent.OnCustomEvent (nIndex, m_CustomParam, ref bExit);
                             if (bExit)
                             {
                                 retCode = HookResult.UserCancel;
@@ -403,9 +403,9 @@ namespace AlmeZo.Sip
         }
 
         /// <summary>
-        /// 触发自定义的OnCustomeEvent事件。
+        /// 触发自定义的OnCustomEvent事件。
         /// </summary>
-        public void OnCustomeEvent (
+        public void OnCustomEvent (
             int				nEventId,
             IntPtr			customParam,
             ref bool		bExit

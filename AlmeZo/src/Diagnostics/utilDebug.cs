@@ -6,7 +6,7 @@ namespace AlmeZo.Diagnostics
 {
     //
     // Description:
-    //  Warpper class of the native writer utility
+    //  Wrapper class of the native writer utility
     //
     public class utilDebug
     {
@@ -47,7 +47,7 @@ namespace AlmeZo.Diagnostics
 
         //
         // Description:
-        //  Output normal debuf info, mapping to LOG_MESSAGE
+        //  Output normal debug info, mapping to LOG_MESSAGE
         //
         public static void LogMsg(string sLog, string sLoc)
         {
