@@ -13,7 +13,7 @@ namespace AlmeZo.GardeVan
 		private string m_configXsd = string.Empty;
 
 		private bool m_bValidate = true;
-		public bool Validiation { set {m_bValidate = value;} }
+		public bool Validation { set {m_bValidate = value;} }
 
         private System.Diagnostics.FormosaDebug dbg = System.Diagnostics.FormosaDebug.Instance;
 

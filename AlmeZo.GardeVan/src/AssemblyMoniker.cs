@@ -20,17 +20,17 @@ namespace AlmeZo.GardeVan
             AppDomain.CurrentDomain.AssemblyLoad += new AssemblyLoadEventHandler(_AssemblyLoadEventHandler);
             AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(_AssemblyResolveEventHandler);
 
-            Assembly[] aa = System.AppDomain.CurrentDomain.GetAssemblies();
-            for (int i = 0; i < aa.Length; i++)
+            Assembly[] assemblies = System.AppDomain.CurrentDomain.GetAssemblies();
+            for (int i = 0; i < assemblies.Length; i++)
             {
-                Assembly a = aa[i];
+                Assembly assembly = assemblies[i];
                 // Assemblies without a file location, such as dynamic ones, have an empty Location
                 // and are skipped because FileVersionInfo needs a path.
-                if (a.Location.Trim() != String.Empty)
+                if (assembly.Location.Trim() != String.Empty)
                 {
-                    string ver = FileVersionInfo.GetVersionInfo(a.Location).FileVersion;
-						  FormosaDebug.Instance.DbgImp("Loaded Assembly=" + a.FullName + ", Path=" + a.Location + ", FileVer=" + ver);
-						  EnvironmentCheck.CheckAssemblyVersion(a.FullName, ver);
+                    string ver = FileVersionInfo.GetVersionInfo(assembly.Location).FileVersion;
+						  FormosaDebug.Instance.DbgImp("Loaded Assembly=" + assembly.FullName + ", Path=" + assembly.Location + ", FileVer=" + ver);
+						  EnvironmentCheck.CheckAssemblyVersion(assembly.FullName, ver);
                 }
             }
 

@@ -15,7 +15,7 @@ namespace AlmeZo.GardeVan
 		private long m_heartBeatInterval = 60;
 
 		private bool m_bValidate = true;
-		public bool Validiation { set {m_bValidate = value;} }
+		public bool Validation { set {m_bValidate = value;} }
 
 		public TimerRegister(string outputPath, string configXsd, long heartBeatInterval)
 		{
@@ -27,7 +27,7 @@ namespace AlmeZo.GardeVan
 		public void Start()
 		{
 			HeartBeatSender beater = new HeartBeatSender(m_outputPath, m_configXsd);
-			beater.Validiation = m_bValidate;
+			beater.Validation = m_bValidate;
 			
 			m_timer = new System.Timers.Timer();
 			// The interval is in seconds; 60 becomes 60000 milliseconds.

@@ -33,7 +33,7 @@ namespace AlmeZo.GardeVan
 		/// <summary>啟動報表建置程序。</summary>
 		public void Start()
 		{
-			// Both paths are required; an empty one throws eFuncNotSupport before any file is read
+			// Both paths are required; an empty one throws ReportMgr_NotInitialize before any file is read
 			// or any event is raised.
 			if (m_configFile != string.Empty && m_outputFile != string.Empty)
 			{
@@ -95,7 +95,7 @@ namespace AlmeZo.GardeVan
 					{
 						errCode = ErrorCode.TaskAborted;
 
-						// Recorded as eThreadAbort and rethrown without raising Fail; the abort
+						// Recorded as TaskAborted and rethrown without raising Fail; the abort
 						// ends the batch and PostStart is not raised.
 						throw;
 					}
@@ -106,7 +106,7 @@ namespace AlmeZo.GardeVan
 
 						errCode = ErrorCode.UnExpectedError;
 
-						// Non-GardeVan exceptions raise Fail, are recorded as eUnknown, then
+						// Non-GardeVan exceptions raise Fail, are recorded as UnExpectedError, then
 						// rethrown, ending the batch without PostStart.
 						throw;
 					}

@@ -135,8 +135,8 @@ namespace AlmeZo.GardeVan
 				}
 				finally
 				{
-					// NoError maps to Finished, ERR_CANCELED to Canceled, and every other code to
-					// Error.
+					// Success maps to DONE, TaskAborted to CANCELED, and every other code to
+					// FAIL.
 					if (m_errCode == ErrorCode.Success)
 					{
 						m_outCfg.ReportState = ReportState.DONE;
@@ -165,7 +165,7 @@ namespace AlmeZo.GardeVan
 			}
 		}
 
-		#region Poporety
+		#region Properties
 		public ReportsConfig ConfigFile
 		{
 			get { return m_configFile; }
@@ -442,7 +442,7 @@ namespace AlmeZo.GardeVan
 			try
 			{
 				// Load asssembly
-				Assembly asm = LoadAssemby(assemblyName);
+				Assembly asm = LoadAssembly(assemblyName);
 				string filePath = Path.GetDirectoryName(assemblyName);
 								
 				// Get the class in the Assembly
@@ -507,7 +507,7 @@ namespace AlmeZo.GardeVan
 		/// </summary>
 		/// <param name="assemblyName"></param>
 		/// <returns>Loadded Assembly</returns>
-		private Assembly LoadAssemby(string assemblyName)
+		private Assembly LoadAssembly(string assemblyName)
 		{
 			Assembly asm = null;
 			string fullPath = Path.Combine(EnvSetting.ExeFolder, 

@@ -32,7 +32,7 @@ namespace AlmeZo.GardeVan
                 // Validation runs before the config is built, so an invalid file never produces a
                 // ReportsConfig.
                 if (bValidate)
-                    Validiate(configPath, configXsd);
+                    Validate(configPath, configXsd);
 
                 nRpts = new ReportsConfig(configPath, mutexName);
             }
@@ -76,7 +76,7 @@ namespace AlmeZo.GardeVan
         /// </summary>
         /// <param name="filename">filename</param>
         /// <param name="configXsd">XSD file path; the default path is used when empty</param>
-        public static void Validiate (string filename, string configXsd) 
+        public static void Validate (string filename, string configXsd) 
         {
             dbg.DbgMsg("Validating " + filename + "...");
 

@@ -10,9 +10,9 @@ using System.Diagnostics;
 namespace AlmeZo.GardeVan
 {
 	/// <summary>
-	/// ReportTask Ê¹ÓÃ GardeVanCfg.xml config
-	/// Ê¹ÓÃ FileMonitor ¼à¿Ø cancel.txt
-	/// Ê¹ÓÃ TimerRegister ¼à¿ØËÀ»ú
+	/// ReportTask 使用 GardeVanCfg.xml config
+	/// 使用 FileMonitor 监控 cancel.txt
+	/// 使用 TimerRegister 监控死机
 	/// </summary>
 	public class ReportTask
 	{
@@ -73,7 +73,7 @@ namespace AlmeZo.GardeVan
 					ThreadStart job = new ThreadStart(GenerateReports);
 					// Reports run on their own thread so the cancel monitor can stop them. A stop
 					// reaches GenerateReports as a ThreadAbortException and is recorded as
-					// ERR_CANCELED.
+					// TaskAborted.
 					Thread thread = new Thread(job);
 
 					// Start monitoring assembly changes
@@ -211,7 +211,7 @@ namespace AlmeZo.GardeVan
 			try
 			{
 				// Load assembly
-				Assembly asm = LoadAssemby(handlerFileName);
+				Assembly asm = LoadAssembly(handlerFileName);
 				string filePath = Path.GetDirectoryName(handlerFileName);
 								
 				// Types are matched by the full interface name string, so a handler must implement
@@ -246,7 +246,7 @@ namespace AlmeZo.GardeVan
 			}
 			catch (IOException e)
 			{
-				// Only I/O failures are mapped to ERR_LOADING_EVENTHANDLER, and any other
+				// Only I/O failures are mapped to EventHandler_OpenFail, and any other
 				// exception propagates unchanged.
 				ErrorCode errCode = ErrorCode.EventHandler_OpenFail;
 				string errMsg = ResReader.GetString(errCode.ToString());
@@ -286,7 +286,7 @@ namespace AlmeZo.GardeVan
 		/// </summary>
 		/// <param name="assemblyName"></param>
 		/// <returns>Loadded Assembly</returns>
-		private Assembly LoadAssemby(string assemblyName)
+		private Assembly LoadAssembly(string assemblyName)
 		{
 			Assembly asm = null;
 			// A relative name is resolved against the executable folder. A rooted name is used as
@@ -348,7 +348,7 @@ namespace AlmeZo.GardeVan
 				dbg.DbgUsr(m_dashLine);
 				dbg.DbgUsr("End of report generation.");
 				
-				// Set return code to ErrorCode.NO_ERROR
+				// Set return code to ErrorCode.Success
 				errCode = ErrorCode.Success;
 			}
 			catch (GardeVanException e)
@@ -379,7 +379,7 @@ namespace AlmeZo.GardeVan
 				if (m_rptMgr != null)
 				{
 					// The manager's per-report codes are added first. Then exactly one code for
-					// this thread is added, which is NoError on success.
+					// this thread is added, which is Success when nothing failed.
 					foreach (ErrorCode c in m_rptMgr.ErrCodes)
 					{
 						m_errCodes.Add(c);
@@ -479,7 +479,7 @@ namespace AlmeZo.GardeVan
 				{
 					// Schema validation runs before the copy, so an invalid task file never
 					// reaches the output path.
-					RptCfgLoader.Validiate(m_inputPath, m_cfg.ConfigXsd);
+					RptCfgLoader.Validate(m_inputPath, m_cfg.ConfigXsd);
 				}
 
 				// Copy the input file to the output file
@@ -500,7 +500,7 @@ namespace AlmeZo.GardeVan
 		/// </summary>
 		private ErrorCode Init()
 		{
-			// Set the return value is ERROR
+			// Set the return value is UnExpectedError
 			ErrorCode retVal = ErrorCode.UnExpectedError;
 	
 			try
