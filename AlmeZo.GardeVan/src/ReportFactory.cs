@@ -27,8 +27,7 @@ namespace AlmeZo.GardeVan
                                                   ResReader.GetString(ErrorCode.EngineNotSupport.ToString()));
 			}
 			// Every reporter owns exactly one wrapper, and all of its calls go through it.
-			GeneralReporter reporter = new GeneralReporter(reportWrapper);
-			return reporter;
+			return new GeneralReporter(reportWrapper);
 		}
 	}
 }
