@@ -67,14 +67,14 @@ namespace ARTemplateShare
                     Detail.BackColor = Color.LightGray;
                 lblRanking.Text = _iRow.ToString(CultureInfo.CurrentCulture);
                 // Converted, not cast, so counts that arrive as text are read too.
-                int nvl = Convert.ToInt32(txtViolation.Value, CultureInfo.CurrentCulture);
-                int ntl = Convert.ToInt32(txtTotal.Value, CultureInfo.CurrentCulture);
+                int nCount = Convert.ToInt32(txtViolation.Value, CultureInfo.CurrentCulture);
+                int nTotal = Convert.ToInt32(txtTotal.Value, CultureInfo.CurrentCulture);
                 // A zero total shows 0 instead of dividing; otherwise 3 violations of 12 gives
                 // 0.25.
-                if (ntl == 0)
+                if (nTotal == 0)
                     txtPercentage.Value = 0;
                 else
-                    txtPercentage.Value = (double)((double)nvl) / ((double)ntl);
+                    txtPercentage.Value = ((double)nCount) / nTotal;
 
             }
             else
@@ -85,7 +85,7 @@ namespace ARTemplateShare
         }
 
         // Report starts, obtain TopN parameter
-        private void DLPFileReportTopSender__ReportStart(object sender, EventArgs eArgs)
+        private void DLPFileReportTopSender_ReportStart(object sender, EventArgs eArgs)
         {
             // nTopN.Text must hold a whole number by ReportStart, or Convert.ToInt32 throws;
             // Detail_Format relies on m_nTopN being set here.
@@ -354,7 +354,7 @@ namespace ARTemplateShare
             ((ISupportInitialize)(this)).EndInit();
             this.ds = (DataDynamics.ActiveReports.DataSources.XMLDataSource)this.DataSource;
             this.Detail.Format += new EventHandler(this.Detail_Format);
-            this.ReportStart += new EventHandler(this.DLPFileReportTopSender__ReportStart);
+            this.ReportStart += new EventHandler(this.DLPFileReportTopSender_ReportStart);
             this.ReportHeader.Format += new EventHandler(this.ReportHeader_Format);
         }
         #endregion

@@ -74,7 +74,7 @@ namespace ARTemplateShare
 				Detail.Visible = false;
         }
 
-        private void CFFileReportTopRule__ReportStart(object sender, System.EventArgs eArgs)
+        private void CFFileReportTopRule_ReportStart(object sender, System.EventArgs eArgs)
         {
             // The top count comes from the header text box, whose text must parse as an integer or
             // Convert.ToInt32 throws.
@@ -340,7 +340,7 @@ namespace ARTemplateShare
 			((ISupportInitialize)(this)).EndInit();
 			this.ds = (DataDynamics.ActiveReports.DataSources.XMLDataSource)this.DataSource;
 			this.Detail.Format += new EventHandler(this.Detail_Format);
-			this.ReportStart += new EventHandler(this.CFFileReportTopRule__ReportStart);
+			this.ReportStart += new EventHandler(this.CFFileReportTopRule_ReportStart);
 			this.ReportHeader.Format += new EventHandler(this.ReportHeader_Format);
 		}
 		#endregion
