@@ -48,7 +48,7 @@ namespace AlmeZo.GardeVan
 			catch (GardeVanException tmrex)
 			{
 				// The handlers fetch the instance again because fdbg is still null when the
-				// failure happens before line 29.
+				// failure happens before it is assigned.
 				fdbg = System.Diagnostics.FormosaDebug.Instance;
 				m_errCode = MainErrCode.Fail;
 				if (fdbg != null)
@@ -67,7 +67,7 @@ namespace AlmeZo.GardeVan
 					ExceptionDump.Dump(ex);
 				}
 			}
-            // The result is logged even on failure. m_errCode stays FAIL unless task.Start()
+            // The result is logged even on failure. m_errCode stays Fail unless task.Start()
             // returns a value.
             if (System.Diagnostics.FormosaDebug.Instance != null)
 			    System.Diagnostics.FormosaDebug.Instance.DbgUsr("Return Code: " + m_errCode.ToString());
