@@ -3,7 +3,7 @@ using System;
 namespace AlmeZo.GardeVan
 {
     /// <summary>
-    /// this serves as a base class for extending the funcitonality of report generation through events.
+    /// this serves as a base class for extending the functionality of report generation through events.
     /// </summary>
     public abstract class BaseHandler
     {
@@ -27,7 +27,7 @@ namespace AlmeZo.GardeVan
         }
 
         /// <summary>
-        /// event handler that receieved event signal from broadcast of reporter
+        /// event handler that received event signal from broadcast of reporter
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="ce"></param>
@@ -39,8 +39,8 @@ namespace AlmeZo.GardeVan
                 // InvalidCastException.
                 GeneralReporter reporter = (GeneralReporter)sender;
 
-                // Only URC and ARC engines are dispatched; for any other engine type the event is
-                // silently ignored.
+                // Only CrystalReport and ActiveReport engines are dispatched; for any other engine
+                // type the event is silently ignored.
                 if (reporter.EngineType == ReportGeneratorType.CrystalReport)
                 {
                     // The "End of" log line is skipped when the handler throws, so a missing end
