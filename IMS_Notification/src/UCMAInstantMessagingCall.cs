@@ -12,8 +12,8 @@ namespace IMS_Notification
     /// </summary>
     public class UCMAInstantMessagingCall
     {
-        private AutoResetEvent _sampleCompletedEvent = new AutoResetEvent(false);
-        private AutoResetEvent _disconectCompletedEvent = new AutoResetEvent(false);
+        private AutoResetEvent _callEstablishCompletedEvent = new AutoResetEvent(false);
+        private AutoResetEvent _disconnectCompletedEvent = new AutoResetEvent(false);
         private AutoResetEvent _sendMsgCompletedEvent = new AutoResetEvent(false);
 
         private static string _conversationSubject = @"AlmeZo IM Security Notification!";
@@ -58,10 +58,10 @@ namespace IMS_Notification
             {
                 if (null != _conversationForIM)
                 {
-                    _conversationForIM.BeginTerminate(new AsyncCallback(DisContectComplested), _conversationForIM);
+                    _conversationForIM.BeginTerminate(new AsyncCallback(DisconnectCompleted), _conversationForIM);
                     // Waits only when a conversation exists, so calling this before a successful
                     // connect returns at once.
-                    _disconectCompletedEvent.WaitOne();
+                    _disconnectCompletedEvent.WaitOne();
                 }
             }
             catch (RealTimeInvalidOperationException)
@@ -78,7 +78,7 @@ namespace IMS_Notification
         }
 
 
-        private void DisContectComplested(IAsyncResult result)
+        private void DisconnectCompleted(IAsyncResult result)
         {
             // The conversation comes from the async state rather than the field, so EndTerminate
             // pairs with the instance that began it.
@@ -98,7 +98,7 @@ namespace IMS_Notification
             {
                 // Always signalled so DisContectTORemoteUser's wait cannot hang on a failed
                 // terminate.
-                _disconectCompletedEvent.Set();
+                _disconnectCompletedEvent.Set();
             }
             return;
         }
@@ -155,14 +155,14 @@ namespace IMS_Notification
             }
 
             // Skips the wait when setup threw, since no callback would ever set
-            // _sampleCompletedEvent. The early return for a missing endpoint leaves the finally
-            // without error and also skips this wait.
+            // _callEstablishCompletedEvent. The early return for a missing endpoint leaves the
+            // finally without error and also skips this wait.
             if (null != onExp)
             {
                 return;
             }
 
-            _sampleCompletedEvent.WaitOne();
+            _callEstablishCompletedEvent.WaitOne();
             return;
         }
        
@@ -200,7 +200,7 @@ namespace IMS_Notification
                 _connection = true;
                 // The event is signalled before logging, so the waiting thread may resume before
                 // the success message is written.
-                _sampleCompletedEvent.Set();
+                _callEstablishCompletedEvent.Set();
                 utilDebug.LogMsg("The call is now in the established state.\nContectTORemoteUser success", "UCMAInstantMessagingCall.cs");
             }
             catch(OperationFailureException exception)
@@ -224,7 +224,7 @@ namespace IMS_Notification
                     _connection = false;
                     // Signalled on failure too, so ContectTORemoteUser always returns once
                     // establishment ends.
-                    _sampleCompletedEvent.Set();
+                    _callEstablishCompletedEvent.Set();
                 }
             }
             return;  
@@ -270,7 +270,7 @@ namespace IMS_Notification
         }
         public void WaitForDisconectCompleted()
         {
-            _disconectCompletedEvent.WaitOne();
+            _disconnectCompletedEvent.WaitOne();
         }
 
         private void SendMessageCompleted(IAsyncResult result)

@@ -215,7 +215,7 @@ namespace IMS_Notification
             catch (Exception exception)
             {
                 WriteLine("EndPlatformStartup failed");
-                WriteException((Exception)exception);
+                WriteException(exception);
                 _errorHappen = true;
             }
             finally
@@ -362,10 +362,10 @@ namespace IMS_Notification
         
         private void EndPlatformShutdown(System.IAsyncResult ar)
         {
-            CollaborationPlatform platfom = ar.AsyncState as CollaborationPlatform;
+            CollaborationPlatform platform = ar.AsyncState as CollaborationPlatform;
             try
             {
-                platfom.EndShutdown(ar);
+                platform.EndShutdown(ar);
                 WriteLine("The platform is shutdown success.");
             }
             catch 
