@@ -4,7 +4,6 @@ using System.Text;
 using System.Xml;
 using System.Xml.Schema;
 using System.Diagnostics;
-using System.Diagnostics;
 
 namespace AlmeZo.GardeVan
 {
@@ -59,9 +58,9 @@ namespace AlmeZo.GardeVan
                 try
                 {
                     // Validation runs before parsing. A schema error surfaces through
-                    // ValidationCallBack as ERR_INVALID_META_DATA. It is not caught below, so it
+                    // ValidationCallBack as MetaData_NotWellFormat. It is not caught below, so it
                     // reaches the caller as is.
-                    Validiate();
+                    Validate();
                     XmlDocument doc = new XmlDocument();
                     // With no resolver, external entities and DTD references named in the file are
                     // not fetched.
@@ -81,7 +80,7 @@ namespace AlmeZo.GardeVan
                 }
                 catch (System.IO.IOException ex)
                 {
-                    // IO and XML parse errors become ERR_LOAD_META_DATA with the original as inner
+                    // IO and XML parse errors become MetaData_OpenFail with the original as inner
                     // exception. Other exceptions, such as a FormatException from
                     // Convert.ToBoolean, pass through untranslated.
                     ErrorCode en = ErrorCode.MetaData_OpenFail;
@@ -103,30 +102,30 @@ namespace AlmeZo.GardeVan
             // Each SQL element under DataBank becomes one SQLDef, in document order. Duplicates
             // are kept.
             XmlNodeList SQLList = doc.SelectNodes(@"//GardeVanMeta/DataBank/SQL");
-            foreach (XmlNode Sql in SQLList)
+            foreach (XmlNode sqlNode in SQLList)
             {
-                SQLDef sqlNode = new SQLDef();
-                sqlNode.SqlStmt = Sql.InnerText;
+                SQLDef sqlDef = new SQLDef();
+                sqlDef.SqlStmt = sqlNode.InnerText;
                 // Attributes other than type, tblname and command_type are ignored. A missing one
                 // leaves that SQLDef member at its default.
-                foreach (XmlAttribute attr in Sql.Attributes)
+                foreach (XmlAttribute attr in sqlNode.Attributes)
                 {
                     if (attr.Name == "type")
                     {
-                        // An unknown type value throws ERR_INVALID_META_DATA and ends the whole
+                        // An unknown type value throws MetaData_NotWellFormat and ends the whole
                         // load.
-                        sqlNode.DbType = this.TransferToDbType(attr.Value);
+                        sqlDef.DbType = this.TransferToDbType(attr.Value);
                     }
                     else if (attr.Name == "tblname")
                     {
-                        sqlNode.TableName = (attr.Value);
+                        sqlDef.TableName = attr.Value;
                     }
                     else if (attr.Name == "command_type")
                     {
-                        sqlNode.CmdType = (attr.Value);
+                        sqlDef.CmdType = attr.Value;
                     }
                 }
-                m_sqlDefList.Add(sqlNode);
+                m_sqlDefList.Add(sqlDef);
             }
         }
 
@@ -183,7 +182,7 @@ namespace AlmeZo.GardeVan
         }
 
         /// <summary>
-        /// Maps the meta-data type text to DatabaseType, with SQL92 mapped to ODBC. The match is
+        /// Maps the meta-data type text to DatabaseType: MSSQL, ORACLE or SQL92. The match is
         /// case-sensitive, so "mssql" is rejected.
         /// </summary>
         private DatabaseType TransferToDbType(string dbTypeString)
@@ -202,7 +201,7 @@ namespace AlmeZo.GardeVan
             throw new GardeVanException(ErrorCode.MetaData_NotWellFormat, ResReader.GetString(ErrorCode.MetaData_NotWellFormat.ToString()));
         }
 
-        private void Validiate()
+        private void Validate()
         {
             XmlReaderSettings xmlSettings = new XmlReaderSettings();
             xmlSettings.ValidationType = ValidationType.Schema;
@@ -223,9 +222,9 @@ namespace AlmeZo.GardeVan
             xmlSettings.ValidationEventHandler += new ValidationEventHandler(ValidationCallBack);
             XmlTextReader textReader = new XmlTextReader(m_filename);
             textReader.XmlResolver = null;
-            XmlReader rr = XmlReader.Create(textReader, xmlSettings);
-            while (rr.Read()) { }
-            rr.Close();
+            XmlReader xmlReader = XmlReader.Create(textReader, xmlSettings);
+            while (xmlReader.Read()) { }
+            xmlReader.Close();
         }
 
         private static void ValidationCallBack(object sender, ValidationEventArgs args)

@@ -15,7 +15,7 @@ namespace AlmeZo.GardeVan
         private string m_filename = string.Empty;
         private string m_dbgLogFile = string.Empty;
         /// <summary>
-        /// Stored as 0 to 3 and mapped to LOGLEVEL by DbgLevel. The default 1 is LOG_ERR_WARN.
+        /// Stored as 0 to 3 and mapped to LOGLEVEL by DbgLevel. The default 1 is LL_FOR_RELEASE.
         /// </summary>
         private int m_DbgLevel = 1;
         private uint m_heartBeat = 60;
@@ -64,7 +64,7 @@ namespace AlmeZo.GardeVan
 
         /// <summary>
         /// Builds a new document from scratch and overwrites the given file. A debug log file is
-        /// required; without one, ERR_SAVE_GARDEVAN_CFG is thrown.
+        /// required; without one, GardeVanCfg_MissSaveRoute is thrown.
         /// </summary>
         public void Save(string filename)
         {
@@ -77,7 +77,7 @@ namespace AlmeZo.GardeVan
                     if (m_dbgLogFile != string.Empty)
                     {
                         // The root points at GardeVanCfg.xsd as its no-namespace schema, the
-                        // same file name that Validiate checks against.
+                        // same file name that Validate checks against.
                         doc.LoadXml("<GardeVan version='1.0' xmlns:xsi='http://www.w3.org/2001/XMLSchema-instance' xsi:noNamespaceSchemaLocation='GardeVanCfg.xsd'></GardeVan>");
                         int i = 0;
                         XmlNode root = doc.DocumentElement;
@@ -131,8 +131,8 @@ namespace AlmeZo.GardeVan
                         if (bSet_m_optimization)
                         {
                             ele = doc.CreateElement("Optimization");
-                            // Enum names are lowercased, so SPEED becomes "speed", the exact text
-                            // that GetOptimization compares against.
+                            // Enum names are written lowercased, so "speed" is the exact text that
+                            // GetOptimization compares against.
                             ele.InnerText = m_optimization.ToString().ToLower();
                             root.AppendChild(ele);
                         }
@@ -215,7 +215,7 @@ namespace AlmeZo.GardeVan
         /// <summary>
         /// Edits the file this instance was loaded from, in place. Existing elements get new text,
         /// and missing ones are appended at the end of the root. An instance built with the empty
-        /// constructor has no file name and always throws ERR_SAVE_GARDEVAN_CFG here.
+        /// constructor has no file name and always throws GardeVanCfg_MissSaveRoute here.
         /// </summary>
         public void Save()
         {
@@ -492,7 +492,7 @@ namespace AlmeZo.GardeVan
             }
             get
             {
-                // A stored number outside 0 to 3, possible after Load, reads back as LOG_ERR_WARN.
+                // A stored number outside 0 to 3, possible after Load, reads back as LL_FOR_RELEASE.
                 LOGLEVEL temp = LOGLEVEL.LL_FOR_RELEASE;
                 switch (m_DbgLevel)
                 {
@@ -602,8 +602,8 @@ namespace AlmeZo.GardeVan
 
         /// <summary>
         /// The same lock name as Save is used, so loading and saving this file do not overlap.
-        /// Parse and IO errors become ERR_LOAD_GARDEVAN_CFG, while schema errors arrive as
-        /// ERR_INVALID_GARDEVAN_CFG.
+        /// Parse and IO errors become GardeVanCfg_OpenFail, while schema errors arrive as
+        /// GardeVanCfg_NotWellFormat.
         /// </summary>
         private void Load()
         {
@@ -611,7 +611,7 @@ namespace AlmeZo.GardeVan
             {
                 try
                 {
-                    Validiate();
+                    Validate();
                     XmlDocument doc = new XmlDocument();
                     doc.XmlResolver = null;
                     doc.Load(m_filename);
@@ -647,21 +647,21 @@ namespace AlmeZo.GardeVan
 
         private void GetEnableHeartBeat(XmlDocument doc)
         {
-            XmlNode dbgLogFileNode = doc.SelectSingleNode(@"//GardeVan/EnableHeartBeatInterval");
-            if (dbgLogFileNode != null)
+            XmlNode enableHeartBeatNode = doc.SelectSingleNode(@"//GardeVan/EnableHeartBeatInterval");
+            if (enableHeartBeatNode != null)
             {
                 // Missing element keeps the default false; text other than true or false throws
                 // FormatException, which Load does not translate.
-                m_enableHeartBeat = Convert.ToBoolean(dbgLogFileNode.InnerText);
+                m_enableHeartBeat = Convert.ToBoolean(enableHeartBeatNode.InnerText);
             }
         }
 
         private void GetGardeVanCancelable(XmlDocument doc)
         {
-            XmlNode dbgLogFileNode = doc.SelectSingleNode(@"//GardeVan/GardeVanCancelable");
-            if (dbgLogFileNode != null)
+            XmlNode cancelableNode = doc.SelectSingleNode(@"//GardeVan/GardeVanCancelable");
+            if (cancelableNode != null)
             {
-                m_gardeVanCancelable = Convert.ToBoolean(dbgLogFileNode.InnerText);
+                m_gardeVanCancelable = Convert.ToBoolean(cancelableNode.InnerText);
             }
         }
 
@@ -738,7 +738,7 @@ namespace AlmeZo.GardeVan
             if (optimizationNode != null)
             {
                 // The comparison is exact and case-sensitive. Any other text, including "SPEED",
-                // yields SPACE.
+                // yields size.
                 if (optimizationNode.InnerText == "speed")
                     m_optimization = OptimizationType.speed;
                 else
@@ -795,7 +795,7 @@ namespace AlmeZo.GardeVan
             }
         }
 
-        private void Validiate()
+        private void Validate()
         {
             XmlReaderSettings xmlSettings = new XmlReaderSettings();
             xmlSettings.ValidationType = ValidationType.Schema;
@@ -808,9 +808,9 @@ namespace AlmeZo.GardeVan
             xmlSettings.ValidationEventHandler += new ValidationEventHandler(ValidationCallBack);
             XmlTextReader textReader = new XmlTextReader(m_filename);
             textReader.XmlResolver = null;
-            XmlReader rr = XmlReader.Create(textReader, xmlSettings);
-            while (rr.Read()) { }
-            rr.Close();
+            XmlReader xmlReader = XmlReader.Create(textReader, xmlSettings);
+            while (xmlReader.Read()) { }
+            xmlReader.Close();
         }
 
         private static void ValidationCallBack(object sender, ValidationEventArgs args)
